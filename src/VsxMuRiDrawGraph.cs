@@ -1,5 +1,4 @@
 using System.Windows;
-using VersickerungsUtilities;
 
 public class VsxMuRiDrawGraph : VsxBaseEltDrawGraph
 {

@@ -1,5 +1,4 @@
 using System.Windows;
-using VersickerungsUtilities;
 
 /// <summary>
 /// Start offsets and font sizes for the output page, with separate start points for screen and

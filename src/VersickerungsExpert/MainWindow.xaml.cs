@@ -240,7 +240,7 @@ namespace VersickerungsExpert
             VsxMainProject mainProj = ((App)Application.Current).MainProject;
             if (mainProj.hasIOFilename() == true)
             {
-                bool ret = mainProj.saveProject();
+                mainProj.saveProject();
             }
             else
             {   // ohne Filename an processProjectSaveAs, das öffnet den SaveAsFileDialog

@@ -323,4 +323,14 @@ namespace VersickerungsExpert
             Type = type;
         }
     }
+    public enum ImageFileExtensions
+    {
+        PNG,
+        JPG,
+        BMP,
+        TIFF,
+        GIF,
+        WMP,
+        All
+    }
 }

@@ -154,12 +154,12 @@ namespace VersickerungsExpert
                 return (false);
             }
             // Storage coefficient must lie between 0 and 1.
-            if (VsxValidateCtrl.validateTbxCtrlFloatGeZ(tbSpeicherkoeffizient, 0.0, 1.0) == false)
+            if (VsxValidateCtrl.validateTbxCtrlFloatGeZ(tbSpeicherkoeffizient, 0, 1.0) == false)
             {
                 return (false);
             }
             // Throttle outflow may be zero. The upper bound only rejects absurd values.
-            if (VsxValidateCtrl.validateTbxCtrlFloatGeZ(tbDrosselabfluss, 0.0, 1e+50) == false)
+            if (VsxValidateCtrl.validateTbxCtrlFloatGeZ(tbDrosselabfluss, 0, 1e+50) == false)
             {
                 return (false);
             }

@@ -98,7 +98,7 @@ namespace VersickerungsExpert
          }
          if (btnWahlMuri.IsChecked == true)
          {
-            NavigationService.Navigate(new Uri("VsxMuriBemessungPg.xaml", UriKind.Relative));
+            NavigationService.Navigate(new Uri("VsxMuriBemPg.xaml", UriKind.Relative));
          }
          if (btnWahlBecken.IsChecked == true)
          {
