@@ -24,8 +24,10 @@ public class FacilityCalcTests
         return sp;
     }
 
-    [Fact]
-    public void SwaleDesignTakesTheLargestVolume()
+    /// <summary>
+    /// The subproject with the swale as the swale page sets it.
+    /// </summary>
+    internal static VsxSubProject createSwaleSubProject()
     {
         VsxSubProject sp = createSubProject();
         sp.setActWorkEltMulde();
@@ -34,6 +36,14 @@ public class FacilityCalcTests
         mulde.Versickerungsflaeche = "100";
         mulde.DurchlaessigkeitKF = "1e-5";
         mulde.Zuschlagsfaktor = "1.2";
+        return sp;
+    }
+
+    [Fact]
+    public void SwaleDesignTakesTheLargestVolume()
+    {
+        VsxSubProject sp = createSwaleSubProject();
+        VsxMuldeElt mulde = (VsxMuldeElt)sp.ActualWorkElt;
 
         Assert.True(mulde.BaseEltCalc.processCalc(sp));
 
