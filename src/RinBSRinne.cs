@@ -50,7 +50,7 @@ public class RinBSRinne : RinBaseElt
     public RinBSRinne()
     {
         m_PrjBaseEltCalc = new RinBSRinneCalcForm();
-        m_PrjBaseEltDraw = new RinBSRinneDrawForm(); 
+        m_PrjBaseEltDraw = new VersickerungsExpert.RinBSRinneDrawForm(); 
     }
 
     /// <summary>

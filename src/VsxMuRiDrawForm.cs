@@ -618,10 +618,9 @@ public class VsxMuRiDrawForm : VsxBaseEltDrawForm
         int topRow = 93;
         for (int i = 0; i < muRiFormMgr.getMuRiFormResNumVals(); i++)
         {
-          // For Typ 1 the governing row is IdxLMaxRig. For Typ 2 the bold row is chosen by the
-          // integer part of RigolenHoehe.
+          // The governing row is bold: IdxLMaxRig for Typ 1, IdxRigolenHoeheMax for Typ 2.
           if ((eltMuRi.Typ == 1 && i == eltMuRi.IdxLMaxRig) ||
-              (eltMuRi.Typ == 2 && i == (int)eltMuRi.RigolenHoehe))
+              (eltMuRi.Typ == 2 && i == eltMuRi.IdxRigolenHoeheMax))
           {
             selFont.SetFont(VsxSelFont.FN_ARIAL, sizeFont, VsxSelFont.FW_BOLD);
             dc.SelFont = selFont;
@@ -634,7 +633,7 @@ public class VsxMuRiDrawForm : VsxBaseEltDrawForm
           dc.TextOut(XToLU(xs + 55),  YToLU(ys + topRow + (i * 4) + 1), calcResult.ToString("f1"));
 
           if ((eltMuRi.Typ == 1 && i == eltMuRi.IdxLMaxRig) ||
-              (eltMuRi.Typ == 2 && i == (int)eltMuRi.RigolenHoehe))
+              (eltMuRi.Typ == 2 && i == eltMuRi.IdxRigolenHoeheMax))
           {
             selFont.SetFont(VsxSelFont.FN_ARIAL, sizeFont, VsxSelFont.FW_NORMAL);
             dc.SelFont = selFont;

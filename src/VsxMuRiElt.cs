@@ -307,7 +307,7 @@ public class VsxMuRiElt : VsxBaseElt
             m_strDrosselRig = "0.5";
             m_strKfMul = "1.0e-5";
             m_strKfRig = "1.0e-7";
-            m_strPKiesRig = "35";
+            m_strPKiesRig = "0.35";
             m_strDurchmRig = "200";
             m_strRWStaerkeRig = "10";
         }

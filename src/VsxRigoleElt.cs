@@ -83,7 +83,7 @@ public class VsxRigoleElt : VsxBaseElt
 			m_strDurchmesser = "300";
 			m_strHoehe = "1.5";
 			m_strDrosselabfluss = "1.0";
-			m_strPorKies = "35";
+			m_strPorKies = "0.35";
 			m_strRohrWStaerke = "10";
 			m_strDurchlaessigkeitKF = "5.0e-5";
 			m_iAnzRohre = 1;

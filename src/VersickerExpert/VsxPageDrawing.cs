@@ -293,6 +293,7 @@ namespace VersickerExpert
     {
       System.Diagnostics.Process process2 = new System.Diagnostics.Process();
       process2.StartInfo.FileName = strpathfilenamepdf;
+      process2.StartInfo.UseShellExecute = true;
 
       try
       {
