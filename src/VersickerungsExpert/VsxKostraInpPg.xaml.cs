@@ -30,14 +30,20 @@ namespace VersickerungsExpert
 
         private void btnNeueRS_Click(object sender, RoutedEventArgs e)
         {
-            VsxKostraDlg dlg = new VsxKostraDlg(2);
-            dlg.ShowDialog();
-            showRegenDaten();
+            showKostraDlg(2);
         }
 
         private void btnBearbeitenRS_Click(object sender, RoutedEventArgs e)
         {
-            VsxKostraDlg dlg = new VsxKostraDlg(1);
+            showKostraDlg(1);
+        }
+
+        /// <summary>
+        /// mode as for VsxKostraDlg; the page shows the statistic the dialog left.
+        /// </summary>
+        private void showKostraDlg(int mode)
+        {
+            VsxKostraDlg dlg = new VsxKostraDlg(mode);
             dlg.ShowDialog();
             showRegenDaten();
         }
