@@ -6,7 +6,8 @@ public class ChartDataTests
     [Fact]
     public void SwaleGraphSurvivesTheExchangeFile()
     {
-        VsxSubProject sp = FacilityCalcTests.createSwaleSubProject();
+        VsxSubProject sp = FacilityCalcTests.createSubProject("1000");
+        FacilityCalcTests.setSwale(sp);
         VsxMuldeCalcGraph graph = new VsxMuldeCalcGraph();
         Assert.True(graph.processCalc(sp, VsxBaseEltCalcGraph.CM_GRAPH_4));
 

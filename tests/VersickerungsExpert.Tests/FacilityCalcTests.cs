@@ -4,87 +4,57 @@ using Xunit;
 public class FacilityCalcTests
 {
     /// <summary>
-    /// A subproject as the pages fill it: one connected area and one rain series of frequency 0.2.
+    /// A subproject as the pages fill it: one connected area with psi 1.0 and the rain series of
+    /// frequency 0.2 and 1.0.
     /// </summary>
-    internal static VsxSubProject createSubProject()
+    internal static VsxSubProject createSubProject(string ae)
     {
         VsxSubProject sp = new VsxSubProject();
         sp.AngeschlFlaechenMgr.removeAngeschlFlaechen();
-        sp.AngeschlFlaechenMgr.addNewAngeschlFlaeche("1000", "1.0", "Dach");
+        sp.AngeschlFlaechenMgr.addNewAngeschlFlaeche(ae, "1.0", "Dach");
         sp.RegenDatenKostra.setEmpty();
-        VsxRegenreihe rr = sp.RegenDatenKostra.createNewRegStat("0.2");
+        addSeries(sp, "0.2", new[] { "300", "200", "150", "100", "60", "35" });
+        addSeries(sp, "1.0", new[] { "180", "120", "90", "60", "36", "21" });
+        return sp;
+    }
+
+    private static void addSeries(VsxSubProject sp, string haeufigkeit, string[] spende)
+    {
+        VsxRegenreihe rr = sp.RegenDatenKostra.createNewRegStat(haeufigkeit);
         rr.clearRegendauerSpende();
         string[] dauer = { "5", "10", "15", "30", "60", "120" };
-        string[] spende = { "300", "200", "150", "100", "60", "35" };
         for (int i = 0; i < dauer.Length; i++)
         {
             rr.addRegendauer(dauer[i]);
             rr.addRegenspende(spende[i]);
         }
-        return sp;
     }
 
-    /// <summary>
-    /// The subproject with the swale as the swale page sets it.
-    /// </summary>
-    internal static VsxSubProject createSwaleSubProject()
+    // The elements' inputs as their input dialogs write them.
+
+    internal static VsxFlaecheElt setSurface(VsxSubProject sp)
     {
-        VsxSubProject sp = createSubProject();
+        sp.setActWorkEltFlaeche();
+        VsxFlaecheElt flaeche = (VsxFlaecheElt)sp.ActualWorkElt;
+        flaeche.HaeufRegStat = "0.2";
+        flaeche.DurchlaessigkeitKF = "1e-4";
+        flaeche.DauerBemRegenT = "15";
+        return flaeche;
+    }
+
+    internal static VsxMuldeElt setSwale(VsxSubProject sp)
+    {
         sp.setActWorkEltMulde();
         VsxMuldeElt mulde = (VsxMuldeElt)sp.ActualWorkElt;
         mulde.HaeufRegStat = "0.2";
         mulde.Versickerungsflaeche = "100";
         mulde.DurchlaessigkeitKF = "1e-5";
         mulde.Zuschlagsfaktor = "1.2";
-        return sp;
+        return mulde;
     }
 
-    [Fact]
-    public void SwaleDesignTakesTheLargestVolume()
+    internal static VsxRigoleElt setTrench(VsxSubProject sp)
     {
-        VsxSubProject sp = createSwaleSubProject();
-        VsxMuldeElt mulde = (VsxMuldeElt)sp.ActualWorkElt;
-
-        Assert.True(mulde.BaseEltCalc.processCalc(sp));
-
-        Assert.Equal(28.944, mulde.MuldenVol, 3);
-        Assert.Equal(120, mulde.DauerBemRegenT);
-    }
-
-    [Fact]
-    public void DesignFailsForAFrequencyTheStatisticLacks()
-    {
-        VsxSubProject sp = createSwaleSubProject();
-        VsxMuldeElt mulde = (VsxMuldeElt)sp.ActualWorkElt;
-        mulde.HaeufRegStat = "0.5";
-
-        Assert.False(mulde.BaseEltCalc.processCalc(sp));
-        // "0.20" is the same frequency as the series' "0.2".
-        mulde.HaeufRegStat = "0.20";
-        Assert.True(mulde.BaseEltCalc.processCalc(sp));
-    }
-
-    [Fact]
-    public void SurfaceDesignUsesTheChosenRainDuration()
-    {
-        VsxSubProject sp = createSubProject();
-        sp.setActWorkEltFlaeche();
-        VsxFlaecheElt flaeche = (VsxFlaecheElt)sp.ActualWorkElt;
-        flaeche.HaeufRegStat = "0.2";
-        flaeche.DurchlaessigkeitKF = "1e-4";
-        flaeche.DauerBemRegenT = "10";
-
-        Assert.True(flaeche.BaseEltCalc.processCalc(sp));
-
-        // As = Au / (1e7 kf / (2 r) - 1) with r = 200 l/(s·ha) of the 10 min rain
-        Assert.Equal(666.667, flaeche.FlaechenVers, 3);
-        Assert.Equal(1, flaeche.IdxAsMax);
-    }
-
-    [Fact]
-    public void TrenchDesignTakesTheLongestTrench()
-    {
-        VsxSubProject sp = createSubProject();
         sp.setActWorkEltRigole();
         VsxRigoleElt rigole = (VsxRigoleElt)sp.ActualWorkElt;
         rigole.HaeufRegStat = "0.2";
@@ -95,84 +65,197 @@ public class FacilityCalcTests
         rigole.PorKies = "0.35";
         rigole.Drosselabfluss = "0";
         rigole.MitRohr = false;
+        return rigole;
+    }
+
+    internal static VsxSchachtElt setShaft(VsxSubProject sp)
+    {
+        sp.setActWorkEltSchacht();
+        VsxSchachtElt schacht = (VsxSchachtElt)sp.ActualWorkElt;
+        schacht.HaeufRegStat = "0.2";
+        schacht.DurchlaessigkeitKF = "5e-5";
+        schacht.Zuschlagsfaktor = "1.2";
+        schacht.Durchmesser = "1500";
+        schacht.WStaerke = "100";
+        schacht.Typ = 2;
+        return schacht;
+    }
+
+    internal static VsxMuRiElt setSwaleTrench(VsxSubProject sp)
+    {
+        sp.setActWorkEltMuri();
+        VsxMuRiElt muri = (VsxMuRiElt)sp.ActualWorkElt;
+        muri.Typ = VsxMuRiElt.TYP_MURI_A_ZG_Laenge;
+        muri.RHaeufMulStat = "0.2";
+        muri.RHaeufRigStat = "0.2";
+        muri.Zuschlagsfaktor = "1.2";
+        muri.MulVorgeb = false;
+        muri.AredMul = "200";
+        muri.KfMul = "1e-5";
+        muri.KfRig = "1e-5";
+        muri.BreitRig = "1";
+        muri.HoeheRig = "1";
+        muri.PKiesRig = "0.35";
+        muri.MitRohr = false;
+        return muri;
+    }
+
+    internal static VsxBeckenElt setBasin(VsxSubProject sp)
+    {
+        sp.setActWorkEltBecken();
+        VsxBeckenElt becken = (VsxBeckenElt)sp.ActualWorkElt;
+        becken.HaeufRegStat = "0.2";
+        becken.Zuschlagsfaktor = "1.2";
+        becken.SpezVersickLeist = "4";
+        becken.DurchlaessigkeitKF = "5e-5";
+        becken.BoeschungKF = "5e-5";
+        becken.Sohlbreite = "20";
+        becken.Sohllaenge = "30";
+        becken.Beckentiefe = "2.2";
+        becken.Boeschungsneigung = "2";
+        return becken;
+    }
+
+    [Fact]
+    public void SurfaceDesignUsesTheChosenRainDuration()
+    {
+        VsxSubProject sp = createSubProject("1000");
+        VsxFlaecheElt flaeche = setSurface(sp);
+
+        Assert.True(flaeche.BaseEltCalc.processCalc(sp));
+
+        // As = Au / (1e7 kf / (2 r) - 1) with r = 150 l/(s·ha) of the 15 min rain
+        Assert.Equal(3000.0 / 7.0, flaeche.FlaechenVers, 3);
+        Assert.Equal(2, flaeche.IdxAsMax);
+    }
+
+    [Fact]
+    public void SwaleDesignTakesTheLargestVolume()
+    {
+        VsxSubProject sp = createSubProject("1000");
+        VsxMuldeElt mulde = setSwale(sp);
+
+        Assert.True(mulde.BaseEltCalc.processCalc(sp));
+
+        Assert.Equal(28.944, mulde.MuldenVol, 3);
+        Assert.Equal(120, mulde.DauerBemRegenT);
+        Assert.Equal(16.08, mulde.EntleerDauer / 3600.0, 3);
+        // The n = 1.0 pass leaves the design and its table alone and only gives its emptying time.
+        Assert.Equal(5, mulde.IdxMuldenVol);
+        Assert.Equal(300, mulde.getMuldeCalcForm().getRegenspende(0));
+        Assert.True(mulde.FlagEntleerDauer_N1);
+        Assert.Equal(8.688, mulde.EntleerDauer_N1 / 3600.0, 3);
+    }
+
+    [Fact]
+    public void SwaleHasNoN1EmptyingTimeWithoutAnN1Series()
+    {
+        VsxSubProject sp = createSubProject("1000");
+        VsxMuldeElt mulde = setSwale(sp);
+        Assert.True(mulde.BaseEltCalc.processCalc(sp));
+
+        sp.RegenDatenKostra.delRegStat("1.0");
+        Assert.True(mulde.BaseEltCalc.processCalc(sp));
+
+        Assert.False(mulde.FlagEntleerDauer_N1);
+        Assert.Equal(0.0, mulde.EntleerDauer_N1);
+    }
+
+    [Fact]
+    public void DesignFailsForAFrequencyTheStatisticLacks()
+    {
+        VsxSubProject sp = createSubProject("1000");
+        VsxMuldeElt mulde = setSwale(sp);
+        mulde.HaeufRegStat = "0.5";
+
+        Assert.False(mulde.BaseEltCalc.processCalc(sp));
+        // "0.20" is the same frequency as the series' "0.2".
+        mulde.HaeufRegStat = "0.20";
+        Assert.True(mulde.BaseEltCalc.processCalc(sp));
+    }
+
+    [Fact]
+    public void TrenchDesignTakesTheLongestTrench()
+    {
+        VsxSubProject sp = createSubProject("1000");
+        VsxRigoleElt rigole = setTrench(sp);
 
         Assert.True(rigole.BaseEltCalc.processCalc(sp));
 
         Assert.Equal(0.35, rigole.SpeicherKoeff, 6);
-        Assert.Equal(72.903, rigole.Laenge, 3);
-        Assert.Equal(25.516, rigole.SpeicherVol, 3);
+        Assert.Equal(72.9026, rigole.Laenge, 4);
+        Assert.Equal(25.5159, rigole.SpeicherVol, 4);
         Assert.Equal(5, rigole.IdxLMax);
+    }
+
+    [Fact]
+    public void TrenchPipeRaisesTheStorageAndTheThrottleShortensTheTrench()
+    {
+        VsxSubProject sp = createSubProject("1000");
+        VsxRigoleElt rigole = setTrench(sp);
+        rigole.MitRohr = true;
+        rigole.AnzRohre = 1;
+        rigole.Durchmesser = "200";
+        rigole.RohrWStaerke = "10";
+        rigole.Drosselabfluss = "1";
+
+        Assert.True(rigole.BaseEltCalc.processCalc(sp));
+
+        Assert.Equal(0.368111, rigole.SpeicherKoeff, 6);
+        Assert.Equal(53.931, rigole.Laenge, 3);
     }
 
     [Fact]
     public void ShaftDesignReadsDiameterAndWallInMillimetres()
     {
-        VsxSubProject sp = createSubProject();
-        sp.setActWorkEltSchacht();
-        VsxSchachtElt schacht = (VsxSchachtElt)sp.ActualWorkElt;
-        schacht.HaeufRegStat = "0.2";
-        schacht.DurchlaessigkeitKF = "1e-5";
-        schacht.Zuschlagsfaktor = "1.2";
-        schacht.Durchmesser = "1500";
-        schacht.WStaerke = "100";
+        VsxSubProject sp = createSubProject("200");
+        VsxSchachtElt schacht = setShaft(sp);
 
         Assert.True(schacht.BaseEltCalc.processCalc(sp));
 
-        Assert.Equal(16.012, schacht.MaxWasserSt, 3);
-        Assert.Equal(28.295, schacht.Vol, 3);
-        Assert.Equal(5, schacht.IdxZiMax);
+        Assert.Equal(2.40270, schacht.MaxWasserSt, 5);
+        Assert.Equal(4.24593, schacht.Vol, 5);
+    }
+
+    [Fact]
+    public void SwaleTrenchTypeAGivesTheTrenchLength()
+    {
+        VsxSubProject sp = createSubProject("1000");
+        VsxMuRiElt muri = setSwaleTrench(sp);
+
+        Assert.True(muri.BaseEltCalc.processCalc(sp));
+
+        Assert.Equal(27.648, muri.MuldenVol, 3);
+        Assert.Equal(20.8293, muri.LaengeRig, 4);
+        Assert.Equal(34.938, muri.MuldenVol + muri.VolRig, 3);
+    }
+
+    [Fact]
+    public void SwaleTrenchTypeBGivesTheTrenchHeight()
+    {
+        VsxSubProject sp = createSubProject("1000");
+        VsxMuRiElt muri = setSwaleTrench(sp);
+        muri.Typ = VsxMuRiElt.TYP_MURI_B_ZG_Hoehe;
+        muri.Laenge = "20";
+
+        Assert.True(muri.BaseEltCalc.processCalc(sp));
+
+        Assert.Equal(1.05, muri.RigolenHoehe, 6);
+        VsxMuRiCalcForm form = muri.getMuRiCalcForm();
+        form.setMuRiFormRes_RigHoehe();
+        Assert.Equal(muri.RigolenHoehe, form.getMuRiResult(muri.IdxRigolenHoeheMax));
     }
 
     [Fact]
     public void BasinDesignSubtractsTheInfiltrationRate()
     {
-        VsxSubProject sp = createSubProject();
-        sp.setActWorkEltBecken();
-        VsxBeckenElt becken = (VsxBeckenElt)sp.ActualWorkElt;
-        becken.HaeufRegStat = "0.2";
-        becken.DurchlaessigkeitKF = "1e-5";
-        becken.Zuschlagsfaktor = "1.2";
-        becken.SpezVersickLeist = "5";
+        VsxSubProject sp = createSubProject("10000");
+        VsxBeckenElt becken = setBasin(sp);
 
         Assert.True(becken.BaseEltCalc.processCalc(sp));
 
-        // (0.1 ha * 35 l/(s·ha) - 0.1 ha * 5 l/(s·ha)) * 120 min * 1.2
-        Assert.Equal(25.92, becken.Volumen, 3);
+        // (1 ha * 35 l/(s·ha) - 1 ha * 4 l/(s·ha)) * 120 min * 1.2
+        Assert.Equal(267.84, becken.Volumen, 3);
         Assert.Equal(5, becken.IdxVolMax);
-    }
-
-    [Fact]
-    public void SwaleTrenchHeightIndexPointsAtTheGoverningRow()
-    {
-        VsxSubProject sp = createSubProject();
-        sp.setActWorkEltMuri();
-        VsxMuRiElt muri = (VsxMuRiElt)sp.ActualWorkElt;
-        muri.Typ = VsxMuRiElt.TYP_MURI_B_ZG_Hoehe;
-        muri.RHaeufMulStat = "0.2";
-        muri.RHaeufRigStat = "0.2";
-        muri.Zuschlagsfaktor = "1.2";
-        muri.MulVorgeb = false;
-        muri.AredMul = "100";
-        muri.KfMul = "1e-5";
-        muri.KfRig = "1e-5";
-        muri.BreitRig = "1";
-        muri.Laenge = "20";
-        muri.PKiesRig = "0.35";
-        muri.MitRohr = false;
-
-        Assert.True(muri.BaseEltCalc.processCalc(sp));
-
-        // The swale part is the swale design with the element's area.
-        Assert.Equal(28.944, muri.MuldenVol, 3);
-        VsxMuRiCalcForm form = muri.getMuRiCalcForm();
-        form.setMuRiFormRes_RigHoehe();
-        double highest = 0;
-        for (int i = 0; i < form.getMuRiFormResNumVals(); i++)
-        {
-            highest = System.Math.Max(highest, form.getMuRiResult(i));
-        }
-        Assert.True(muri.RigolenHoehe > 0);
-        Assert.Equal(highest, muri.RigolenHoehe);
-        Assert.Equal(muri.RigolenHoehe, form.getMuRiResult(muri.IdxRigolenHoeheMax));
     }
 }

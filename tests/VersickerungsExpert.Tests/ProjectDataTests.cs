@@ -1,62 +1,80 @@
 using System;
-using System.IO;
+using System.Collections.Generic;
 using System.Reflection;
-using System.Text;
-using System.Xml;
-using System.Xml.Serialization;
 using VersickerungsExpert;
 using Xunit;
 
 public class ProjectDataTests
 {
     [Fact]
-    public void GrunddatenSurviveTheProjectFile()
+    public void ConnectedAreasGiveTheImperviousAreaAndTheMeanPsi()
     {
-        VsxGrunddaten grunddaten = new VsxGrunddaten();
-        grunddaten.setObjektname("Wohnanlage");
-        grunddaten.setObjekttyp("Dach");
-        grunddaten.setStrasseNr("Hauptstr. 1");
-        grunddaten.setPlzOrt("30000 Hannover");
-        grunddaten.setBearbeiter("Meier");
-        grunddaten.setDatum("14.12.2026");
-        grunddaten.setBemerkung("Zeile 1\r\nZeile 2");
+        VsxAngeschlFlaechenMgr mgr = new VsxAngeschlFlaechenMgr();
+        mgr.removeAngeschlFlaechen();
+        mgr.addNewAngeschlFlaeche("1000", "0,9", "Dach");
+        mgr.addNewAngeschlFlaeche("500,5", "0.3", "Hof");
+        mgr.addNewAngeschlFlaeche("250", "1", "Weg");
 
-        VsxGrunddaten read = RegenDatenTests.roundTrip(new VsxGrunddatenXmlSer(grunddaten)).getVsxGrunddaten();
+        Assert.Equal(1750.5, mgr.calcAngeschlFlaecheAeGes(), 6);
+        Assert.Equal(1300.15, mgr.calcUndurchlFlaecheAuGes(), 6);
+        Assert.Equal(0.742731, mgr.calcMittlAbflussbeiwertPsim(), 6);
 
-        Assert.True(read.IsEqual(grunddaten));
+        // Without areas the mean psi is the error value -1.
+        mgr.removeAngeschlFlaechen();
+        Assert.Equal(-1.0, mgr.calcMittlAbflussbeiwertPsim());
     }
 
     [Fact]
-    public void SubprojectSurvivesTheProjectFile()
+    public void EveryInputReadsCommaOrPointAndFallsBackToZero()
     {
-        VsxSubProject sp = FacilityCalcTests.createSwaleSubProject();
-        sp.GrundDaten.setObjektname("Wohnanlage");
-        sp.RegenDatenKostra.setDateiname("regen.rtnx");
+        Assert.Equal(1234.5, VsxSystem.ExStrtoDbl(" 1 234,5 "));
+        Assert.Equal(0.35, VsxSystem.ExStrtoDbl("0.35"));
+        Assert.Equal(5e-5, VsxSystem.ExStrtoDbl("5.0e-5"));
+        Assert.Equal(0.0, VsxSystem.ExStrtoDbl(""));
+        Assert.Equal(0.0, VsxSystem.ExStrtoDbl((string)null));
+        Assert.Equal(0.0, VsxSystem.ExStrtoDbl("1,234.5"));
+        Assert.Equal(0.0, VsxSystem.ExStrtoDbl("abc"));
+    }
 
-        // The element types that VsxSerialization hands to every XmlSerializer of a project file.
+    [Fact]
+    public void ProjectFileKeepsEveryElementAreasBaseDataAndRainFile()
+    {
+        VsxSubProject sp = FacilityCalcTests.createSubProject("1000");
+        sp.AngeschlFlaechenMgr.addNewAngeschlFlaeche("500,5", "0.3", "Hof");
+        sp.GrundDaten.setObjektname("Wohnanlage");
+        sp.GrundDaten.setBearbeiter("Meier");
+        sp.GrundDaten.setBemerkung("Zeile 1\r\nZeile 2");
+        sp.RegenDatenKostra.setDateiname(@"C:\Regen\hannover.rtnx");
+        FacilityCalcTests.setSurface(sp);
+        FacilityCalcTests.setSwale(sp);
+        FacilityCalcTests.setTrench(sp).MitRohr = true;
+        FacilityCalcTests.setShaft(sp);
+        FacilityCalcTests.setSwaleTrench(sp);
+        FacilityCalcTests.setBasin(sp);
+        GutterCalcTests.setKerbGutter(sp);
+        GutterCalcTests.setValleyGutter(sp);
+        GutterCalcTests.setSwaleGutter(sp);
+        GutterCalcTests.setRoadSwale(sp).QBem = "30";
+
+        VsxMainProjectXmlSer project = new VsxMainProjectXmlSer();
+        project.ListSubProjects = new List<VsxSubProjectXmlSer> { new VsxSubProjectXmlSer(sp) };
+        // The element types that VsxSerialization hands to the XmlSerializer of a project file.
         Type[] extraTypes = (Type[])typeof(VsxSerialization)
             .GetMethod("getExtraTypes", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
-        XmlSerializer ser = new XmlSerializer(typeof(VsxSubProjectXmlSer), extraTypes);
-        StringBuilder xml = new StringBuilder();
-        using (XmlWriter writer = XmlWriter.Create(xml))
-        {
-            ser.Serialize(writer, new VsxSubProjectXmlSer(sp));
-        }
-        VsxSubProject read;
-        using (XmlReader reader = XmlReader.Create(new StringReader(xml.ToString())))
-        {
-            read = ((VsxSubProjectXmlSer)ser.Deserialize(reader)).getVsxSubProject();
-        }
+        VsxMainProjectXmlSer readProject = RegenDatenTests.roundTrip(project, extraTypes);
+        VsxSubProject read = Assert.Single(readProject.ListSubProjects).getVsxSubProject();
 
-        Assert.Equal("Wohnanlage", read.GrundDaten.getObjektname());
-        Assert.Equal("regen.rtnx", read.RegenDatenKostra.getDateiname());
-        Assert.Equal(1000.0, read.AngeschlFlaechenMgr.calcUndurchlFlaecheAuGes(), 6);
+        Assert.True(read.GrundDaten.IsEqual(sp.GrundDaten));
+        Assert.Equal(@"C:\Regen\hannover.rtnx", read.RegenDatenKostra.getDateiname());
+        Assert.Equal(2, read.AngeschlFlaechenMgr.getCount());
+        Assert.Equal("500,5", read.AngeschlFlaechenMgr.getAtIndex(1).AngeschlFlaecheAe);
+        Assert.Equal("0.3", read.AngeschlFlaechenMgr.getAtIndex(1).Abflussbeiwert);
         Assert.Equal(sp.getNumElements(), read.getNumElements());
-        Assert.True(read.setActWorkEltMulde());
-        VsxMuldeElt mulde = (VsxMuldeElt)read.ActualWorkElt;
-        Assert.Equal("100", mulde.Versickerungsflaeche);
-        Assert.Equal("1e-5", mulde.DurchlaessigkeitKF);
-        Assert.True(read.setActWorkEltStrassenMulde());
+        for (int i = 0; i < sp.getNumElements(); i++)
+        {
+            // Each element type compares its own inputs.
+            Assert.True(((dynamic)read.getElement(i)).IsEqual((dynamic)sp.getElement(i)), sp.getElement(i).GetType().Name);
+        }
     }
 
     [Fact]

@@ -9,14 +9,14 @@ public class RegenDatenTests
 {
     /// <summary>
     /// Writes and reads an object the way VsxSerialization does, with XmlTextWriter and
-    /// XmlTextReader.
+    /// XmlTextReader and the serializer's extra types.
     /// </summary>
-    internal static T roundTrip<T>(T obj)
+    internal static T roundTrip<T>(T obj, params System.Type[] extraTypes)
     {
         string file = Path.GetTempFileName();
         try
         {
-            XmlSerializer ser = new XmlSerializer(typeof(T));
+            XmlSerializer ser = new XmlSerializer(typeof(T), extraTypes);
             using (XmlTextWriter writer = new XmlTextWriter(file, Encoding.UTF8))
             {
                 ser.Serialize(writer, obj);
