@@ -52,14 +52,15 @@ namespace VersickerungsExpert
             VsxLizenzdaten lizenzdaten = ((App)Application.Current).MainProject.Lizenzdaten;
             try
             {
-                // The copy in the working directory is the file MainWindow loads at start.
-                string strLicFile = Path.GetFullPath(VsxSystem.VsxLicFileDlgInfo.FileName);
-                if (!string.Equals(Path.GetFullPath(opFileDlg.FileName), strLicFile, StringComparison.OrdinalIgnoreCase))
+                // Only a file that passes the check replaces the copy in the working directory,
+                // which MainWindow loads at start.
+                if (lizenzdaten.loadLicenseFile(opFileDlg.FileName))
                 {
-                    File.Copy(opFileDlg.FileName, strLicFile, true);
-                }
-                if (lizenzdaten.loadLicenseFile(VsxSystem.VsxLicFileDlgInfo.FileName))
-                {
+                    string strLicFile = Path.GetFullPath(VsxSystem.VsxLicFileDlgInfo.FileName);
+                    if (!string.Equals(Path.GetFullPath(opFileDlg.FileName), strLicFile, StringComparison.OrdinalIgnoreCase))
+                    {
+                        File.Copy(opFileDlg.FileName, strLicFile, true);
+                    }
                     lizenzdaten.decodeA138AB();
                 }
             }
