@@ -231,7 +231,10 @@ namespace VersickerExpert
         return false;
       }
 
-      if (!IsFlagSet(iFlag, VC_MAYEMPTY) && m_strEditCtrl.Length == 0) {
+      if (IsFlagSet(iFlag, VC_MAYEMPTY) && m_strEditCtrl.Length == 0) {
+        return true;
+      }
+      else if (!IsFlagSet(iFlag, VC_MAYEMPTY) && m_strEditCtrl.Length == 0) {
         m_strMsgBuffer = "Das Eingabefeld ist leer. Geben Sie eine Ganzzahl ein!";
         return false;
       }

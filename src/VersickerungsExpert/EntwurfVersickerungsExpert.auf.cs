@@ -8,6 +8,9 @@ namespace VersickerungsExpert
 {
     public partial class VsxFirmenDatenDlg : Window
     {
+        // The logo as it was when the dialog opened; closing without saving puts it back.
+        private Uri m_uriBmpCustomerLoaded;
+
         public VsxFirmenDatenDlg()
         {
             InitializeComponent();
@@ -17,6 +20,7 @@ namespace VersickerungsExpert
         {
             // Fills the dialog controls from the company data held by the main project.
             VsxFirmendaten firmendaten = ((App)Application.Current).MainProject.Firmendaten;
+            m_uriBmpCustomerLoaded = firmendaten.UriBmpCustomer;
             firmendaten.execFirmendaten_Loaded(this);
         }
 
@@ -26,6 +30,7 @@ namespace VersickerungsExpert
 
         private void Firmendaten_Closed(object sender, EventArgs e)
         {
+            ((App)Application.Current).MainProject.Firmendaten.UriBmpCustomer = m_uriBmpCustomerLoaded;
         }
 
         /// <summary>
@@ -39,13 +44,13 @@ namespace VersickerungsExpert
             firmendaten.execFirmendaten_Closed(this);
             ((App)Application.Current).MainProject.setDocStatusChanged();
             firmendaten.writeXML();
+            m_uriBmpCustomerLoaded = firmendaten.UriBmpCustomer;
             Close();
         }
 
         private void Click_Button_Cancel(object sender, RoutedEventArgs e)
         {
-            // Closes without reading the dialog fields, but a logo loaded or removed before this
-            // stays set on the shared company data.
+            // Closes without reading the dialog fields; Firmendaten_Closed puts the logo back.
             Close();
         }
 

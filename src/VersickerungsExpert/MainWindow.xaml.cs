@@ -17,6 +17,9 @@ namespace VersickerungsExpert
     public partial class MainWindow : Window
     {
         private ColumnDefinition dummySpalteFuerLayer0;
+        // The viewer loads the pages from the package while it shows them, so it stays open until
+        // the window is closed.
+        private XpsDocument doc;
         //
         //
         public MainWindow()
@@ -25,7 +28,7 @@ namespace VersickerungsExpert
 
             // The XPS file is opened by a relative path, so it is looked up in the working
             // directory; if it is missing, the window is never built.
-            XpsDocument doc = new XpsDocument("a138.xps", FileAccess.Read);
+            doc = new XpsDocument("a138.xps", FileAccess.Read);
             documentViewer.Document = doc.GetFixedDocumentSequence();
             
             // für Layering im Programm
@@ -34,8 +37,6 @@ namespace VersickerungsExpert
             // added to layer0 it takes the panel's width and the content moves out from under the
             // pinned panel.
             dummySpalteFuerLayer0.SharedSizeGroup = "pinSpalte";
-
-            doc.Close();
         }
 
         private void OnLoadedMainWindow(object sender, RoutedEventArgs e)
@@ -174,6 +175,7 @@ namespace VersickerungsExpert
         }
         private void OnClosed(object sender, EventArgs e)
         {
+            doc.Close();
         }
 
 
@@ -214,8 +216,11 @@ namespace VersickerungsExpert
                 if (result == MessageBoxResult.Yes)
                 {
                     // If the project has no name yet, this opens Save As. Cancelling that dialog
-                    // still lets the window close.
-                    processSaveProject();
+                    // keeps the window open.
+                    if (processSaveProject() == false)
+                    {
+                        return 1;
+                    }
                 }
                 else if (result == MessageBoxResult.No)
                 {
@@ -235,7 +240,8 @@ namespace VersickerungsExpert
         }
 
         
-        private static void processSaveProject()
+        // true = Save, false = Cancel
+        private static bool processSaveProject()
         {
             VsxMainProject mainProj = ((App)Application.Current).MainProject;
             if (mainProj.hasIOFilename() == true)
@@ -246,8 +252,9 @@ namespace VersickerungsExpert
             {   // ohne Filename an processProjectSaveAs, das öffnet den SaveAsFileDialog
                 // The empty name is not used; the dialog always starts with the file name from
                 // RwnFileDlgInfo.
-                processProjectSaveAs("");
+                return processProjectSaveAs("");
             }
+            return true;
         }
 
         private void ClickBtnSaveProjectAs(object sender, RoutedEventArgs e)

@@ -18,7 +18,7 @@ namespace VersickerungsExpert
 
         /// <summary>
         /// Sets QBemBer, BemRSpende (computed mode only), QRinne and TiefeErg on the element as
-        /// side effects. Returns 0 and leaves QRinne unchanged when T or n is zero in computed
+        /// side effects. Returns -1 and leaves QRinne unchanged when T or n is zero in computed
         /// mode.
         /// </summary>
         double GetQRinne
@@ -34,12 +34,12 @@ namespace VersickerungsExpert
                 if (Math.Abs(T) < RinBaseElt.EPS)
                 {
                     VsxSystem.MsgBox("Fehler Ermittlung Bemessungsabfluß Rinne: Dauer Bemessungsregen T=0", 0);
-                    return 0;
+                    return -1;
                 }
                 if (Math.Abs(n) < RinBaseElt.EPS)
                 {
                     VsxSystem.MsgBox("Fehler Ermittlung Bemessungsabfluß Rinne: Regenhäufigkeit n=0", 0);
-                    return 0;
+                    return -1;
                 }
                 // Rain intensity factor for duration T (min) and frequency n (1/a) relative to
                 // r15(1): 38/(T+9) * (n^-0.25 - 0.369). Example T=15, n=1: 38/24 * (1 - 0.369) ≈
@@ -117,6 +117,11 @@ namespace VersickerungsExpert
 
             //Start mit Vorschlagswerten für die Höhe in m
             eltRinne.QRinne = GetQRinne(eltRinne, T, n, RSpende, Ared, PsiS, B, h, kst, I);
+            // No design flow without T and n; the message has been shown.
+            if (eltRinne.QRinne < 0)
+            {
+                return false;
+            }
 
             //liegt der Durchfluß unter dem geforderten, muß die Dimension der Rinne erhöht werden
             if (eltRinne.QRinne < eltRinne.QBemBer)

@@ -152,7 +152,7 @@ namespace VersickerungsExpert
         public bool recalcValuesOnUnitChange(int iUnit )
         {
             // iUnit is the target unit: to m² multiplies by 10000 (0.5 ha -> 5000.00), to ha by
-            // 0.0001 (5000 m² -> 0.50).
+            // 0.0001 (5000 m² -> 0.500000).
             double dFaktor = 1.0;
             if (iUnit == VsxSystem.UNIT_M2)
             {
@@ -177,10 +177,11 @@ namespace VersickerungsExpert
                 dAu *= dFaktor;
 
                 VsxAngFlaecheGridEx tmpAngFl = new VsxAngFlaecheGridEx(angFl);
-                // Each conversion rounds to two decimals, so small values in ha can lose precision
-                // (30 m² -> 0.00 ha).
-                tmpAngFl.AngeschlTeilflaeche = string.Format("{0:f2}", dAe);
-                tmpAngFl.UndurchlFlaecheAu = string.Format("{0:f2}", dAu);
+                // Values in ha keep six decimals, so m² with two decimals come back unchanged
+                // (30 m² -> 0.003000 ha -> 30.00 m²).
+                string strFormat = (iUnit == VsxSystem.UNIT_HA) ? "{0:f6}" : "{0:f2}";
+                tmpAngFl.AngeschlTeilflaeche = string.Format(strFormat, dAe);
+                tmpAngFl.UndurchlFlaecheAu = string.Format(strFormat, dAu);
                 // The row is replaced by a copy here too, so the grid is told about the change.
                 m_ListAngFlaechen[idx] = tmpAngFl;
             }

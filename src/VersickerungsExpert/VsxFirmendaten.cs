@@ -67,6 +67,13 @@ namespace VersickerungsExpert {
           catch (System.IO.FileNotFoundException val) {
             isBackgroundSet = false;
           }
+          // A file that is no image or has no decoder here.
+          catch (System.NotSupportedException val) {
+            isBackgroundSet = false;
+          }
+          catch (System.IO.FileFormatException val) {
+            isBackgroundSet = false;
+          }
         }
         else {
           VsxSystem.logMsg("Dateipfad für das Benutzer Logo:\n" + m_uriBmpCustomer.LocalPath + "\nFunktion LocalPath schlägt fehl!", 0);

@@ -105,6 +105,7 @@ namespace VersickerungsExpert {
       selFont.Init();
       int StartX = m_MainProject.PaperLayout.getStartPointX(dc);
       selFont.SetFont(VsxSelFont.FN_ARIAL, heightFont, VsxSelFont.FW_BOLD);
+      dc.SelFont = selFont;
       dc.SetTextAlign(VsxDevContext.TA_LEFT);
       rect.Left = XToLU(StartX + 2);
       String buffer = "Arbeitsblatt DWA-A 138";

@@ -107,9 +107,8 @@ namespace VersickerungsExpert
         public bool checkDialogData()
         {
           
-            // The result of this check is ignored, so the connected area never stops a
-            // calculation.
-            VsxValidateCtrl.validateTbxAngeschlFlaechen(tbAngFlaeche);
+            if (!VsxValidateCtrl.validateTbxAngeschlFlaechen(tbAngFlaeche))
+                return false;
 
             // Duration and permeability must be numbers greater than 0.
             if (!VsxValidateCtrl.validateTbxCtrlFloatGZ(tbRegenDauer,0))

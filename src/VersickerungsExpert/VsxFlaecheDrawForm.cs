@@ -184,10 +184,12 @@ namespace VersickerungsExpert {
       int yStep = 5;
       int numVals = forms.getNumVals();
 
+      // IdxAsMax is an index into the rain series, while this loop runs over the result list,
+      // which skips rows of zero intensity; so the bold row is found by its duration.
+      double dauerBem = VsxSystem.ExStrtoDbl(flaecheElt.DauerBemRegenT);
       for (int i = 0; i < forms.getNumVals(); i++) {
-        // IdxAsMax is an index into the rain series, while this loop runs over the result list;
-        // the two only line up when no row was skipped for zero intensity.
-        if (i == flaecheElt.IdxAsMax) {
+        bool bBold = (flaecheElt.IdxAsMax >= 0) && (Math.Abs(forms.getRegendauer(i) - dauerBem) < 1.0E-5);
+        if (bBold) {
           selFont.SetFont(VsxSelFont.FN_ARIAL, heightFont, VsxSelFont.FW_BOLD);
           dc.SelFont = selFont;
         }
@@ -199,7 +201,7 @@ namespace VersickerungsExpert {
         dc.TextOut(XToLU(xs + 33), YToLU(ys + yS + i * yStep + 1), regenspende.ToString("f1"));
         dc.TextOut(XToLU(xs + 55), YToLU(ys + yS + i * yStep + 1), erfordflaeche.ToString("f1"));
 
-        if (i == flaecheElt.IdxAsMax) {
+        if (bBold) {
           selFont.SetFont(VsxSelFont.FN_ARIAL, heightFont, VsxSelFont.FW_NORMAL);
           dc.SelFont = selFont;
         }

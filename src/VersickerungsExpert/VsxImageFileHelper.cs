@@ -115,9 +115,13 @@ namespace VersickerungsExpert
             if (sfd.ShowDialog() == true)
             {
                 BitmapEncoder encoder = GetEncoder(image, sfd);
+                // An unknown extension has no encoder; then nothing is written.
+                if (encoder == null)
+                {
+                    return false;
+                }
 
-                // FileMode.Create overwrites an existing file. If GetEncoder returned null for an
-                // unknown extension, this step throws after the file has been created empty.
+                // FileMode.Create overwrites an existing file.
                 using (Stream stream = new FileStream(sfd.FileName, FileMode.Create))
                 {
                     encoder.Save(stream);
@@ -144,8 +148,8 @@ namespace VersickerungsExpert
                     encoder = new JpegBitmapEncoder { QualityLevel = GetQualitiy(ImageFileExtensions.JPG) };
                     break;
                 case "bmp":
-                // "dif" is written with the BMP encoder.
-                case "dif":
+                // "dib" is written with the BMP encoder.
+                case "dib":
                     encoder = new BmpBitmapEncoder();
                     break;
                 case "tif":
@@ -240,8 +244,7 @@ namespace VersickerungsExpert
         {
             var sb = new StringBuilder();
 
-            // Filters appear in a fixed order no matter the list order. WMP is never offered here,
-            // even though the encoder supports it.
+            // Filters appear in a fixed order no matter the list order.
             if (allowedExtensions == null || allowedExtensions.Contains(ImageFileExtensions.PNG))
             {
                 AppendFilter(sb, ImageFileExtensions.PNG);
@@ -261,6 +264,10 @@ namespace VersickerungsExpert
             if (allowedExtensions == null || allowedExtensions.Contains(ImageFileExtensions.GIF))
             {
                 AppendFilter(sb, ImageFileExtensions.GIF);
+            }
+            if (allowedExtensions == null || allowedExtensions.Contains(ImageFileExtensions.WMP))
+            {
+                AppendFilter(sb, ImageFileExtensions.WMP);
             }
             if (allowedExtensions == null || allowedExtensions.Contains(ImageFileExtensions.All))
             {

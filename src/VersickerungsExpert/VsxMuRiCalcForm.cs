@@ -312,6 +312,7 @@ namespace VersickerungsExpert
             eltMuRi.IdxLMaxRig = 0;
             eltMuRi.LaengeRig = 0;
             eltMuRi.VolRig = 0;
+            eltMuRi.TRegenRig = 0;
             m_listMuRiFormResRigLaenge.Clear();
             m_listMuRiFormResRigHoehe.Clear();
 

@@ -114,9 +114,9 @@ namespace VersickerungsExpert
         /// </summary>
         public bool checkDialogData()
         {
-            // Its result is not checked, so this field never stops the calculation; the following
-            // checks return false on the first invalid field.
-            VsxValidateCtrl.validateTbxAngeschlFlaechen(tbAngFlaeche);
+            // The checks return false on the first invalid field.
+            if (!VsxValidateCtrl.validateTbxAngeschlFlaechen(tbAngFlaeche))
+                return false;
             if (!VsxValidateCtrl.validateTbxCtrlFloatGZ(tbZuschlagFaktor, 0))
                 return false;
             if (!VsxValidateCtrl.validateTbxCtrlFloatGZ(tbVersFlaeche, 0))
@@ -141,7 +141,11 @@ namespace VersickerungsExpert
             m_InputDlg.getDialogData(this, true);
             // Needs the values read with true just before; the results list is only filled after
             // this call.
-            m_InputDlg.EltMulde.BaseEltCalc.processCalc(m_InputDlg.SubProject, 0);
+            if (!m_InputDlg.EltMulde.BaseEltCalc.processCalc(m_InputDlg.SubProject, 0))
+            {
+                m_InputDlg.resetDlgResults(this);
+                return;
+            }
 
             // die Ergebnisse müssen ins Formular
             m_listFormRes = m_InputDlg.copyListMuldeRes();

@@ -131,9 +131,8 @@ namespace VersickerungsExpert
                 double entleerzeitN1H = this.m_eltMulde.EntleerDauer_N1 / 3600.0;
                 dlg.lbResultEntleerungsDauer1a.Content = VsxSystem.FormatDblComma2(entleerzeitN1H.ToString());
                 string strHint;
-                // This text is always written with "<", even when the value turns out to exceed 24
-                // h; the warning line below is added in that case.
-                strHint = "vorh. t_E = " + VsxSystem.FormatDblComma2repDecPnt(entleerzeitN1H.ToString()) + " h < erf. t_E = 24 h";
+                // Above 24 h the text says ">" and the warning line below is added.
+                strHint = "vorh. t_E = " + VsxSystem.FormatDblComma2repDecPnt(entleerzeitN1H.ToString()) + (entleerzeitN1H > 24.0 ? " h > erf. t_E = 24 h" : " h < erf. t_E = 24 h");
                 VsxSystem.appendTextRTB(dlg.rtbHinweise, strHint);
                 // The emptying time for n=1/a is checked against a 24-hour limit.
                 if (entleerzeitN1H > 24.0)

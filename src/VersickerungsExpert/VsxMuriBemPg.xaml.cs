@@ -117,7 +117,10 @@ namespace VersickerungsExpert
 
         public bool checkDialogData()
         {
-            VsxValidateCtrl.validateTbxAngeschlFlaechen(tbAngFlaeche);
+            if (VsxValidateCtrl.validateTbxAngeschlFlaechen(tbAngFlaeche) == false)
+            {
+                return (false);
+            }
             if (VsxValidateCtrl.validateTbxCtrlFloatGZ(tbZuschlagFaktor, 0) == false)
             {
                 return (false);
@@ -283,7 +286,11 @@ namespace VersickerungsExpert
             m_MuRiInputDlg.getMuriDlgData(this, true);
 
             // The calculation must follow getMuriDlgData, or it would run on the previous inputs.
-            m_MuRiInputDlg.EltMuRi.BaseEltCalc.processCalc(m_MuRiInputDlg.SubProject, 0);        
+            if (m_MuRiInputDlg.EltMuRi.BaseEltCalc.processCalc(m_MuRiInputDlg.SubProject, 0) == false)
+            {
+                m_MuRiInputDlg.resetMuriDlgResults(this);
+                return;
+            }
 
             m_listMuRiFormRes = m_MuRiInputDlg.copyListMuRiRes();
 

@@ -111,7 +111,11 @@ namespace VersickerungsExpert
             // This is the only call that passes true; the calls used for saving, change checks and
             // back navigation pass false.
             m_InputDlg.getDialogData(this, true);
-            m_InputDlg.EltRigole.BaseEltCalc.processCalc(m_InputDlg.SubProject, 0);
+            if (!m_InputDlg.EltRigole.BaseEltCalc.processCalc(m_InputDlg.SubProject, 0))
+            {
+                m_InputDlg.resetDlgResults(this);
+                return;
+            }
             // The result list is a fresh copy after each calculation, so the grid has to be bound
             // to the new list to show it.
             m_listFormRes = m_InputDlg.copyListRigoleRes();
@@ -162,9 +166,7 @@ namespace VersickerungsExpert
         /// <returns>True, falls alle Eintragungen geprüft sind und ohne Fehler sind.</returns>
         private bool checkDialogData()
         {
-            // The result of this check is ignored, so a bad area value does not stop the
-            // calculation here.
-            VsxValidateCtrl.validateTbxAngeschlFlaechen(this.tbAngFlaeche);
+            if (!VsxValidateCtrl.validateTbxAngeschlFlaechen(this.tbAngFlaeche)) return false;
             if (!VsxValidateCtrl.validateTbxCtrlFloatGZ(this.tbZuschlagFaktor, 0)) return false;
             if (!VsxValidateCtrl.validateTbxCtrlFloatGZ(this.tbRigolenbreite, 0)) return false;
             if (!VsxValidateCtrl.validateTbxCtrlFloatGZ(this.tbRigolenhoehe, 0)) return false;

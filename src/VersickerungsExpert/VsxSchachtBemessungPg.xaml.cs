@@ -116,11 +116,11 @@ namespace VersickerungsExpert
       }
      
       /// <summary>
-      /// Stops at the first failing control; the connected-area check does not affect the result.
+      /// Stops at the first failing control.
       /// </summary>
       public bool checkDialogData()
       {
-         VsxValidateCtrl.validateTbxAngeschlFlaechen(tbAngFlaeche);
+         if (!VsxValidateCtrl.validateTbxAngeschlFlaechen(tbAngFlaeche)) return false;
          if (!VsxValidateCtrl.validateTbxCtrlFloatGZ(tbZuschlagFaktor, 0)) return false;
          
          if (!VsxValidateCtrl.validateTbxCtrlFloatGZ(tbSchachtRingdurchmesser, 0)) return false;
@@ -141,7 +141,11 @@ namespace VersickerungsExpert
          m_InputDlg.getDialogData(this, true);
 
          // Tabelle berechnen
-         m_InputDlg.EltSchacht.BaseEltCalc.processCalc(m_InputDlg.SubProject, 0); 
+         if (!m_InputDlg.EltSchacht.BaseEltCalc.processCalc(m_InputDlg.SubProject, 0))
+         {
+            m_InputDlg.resetDlgResults(this);
+            return;
+         }
          // A fresh copy is bound after each calculation, so the grid shows the new rows.
          m_listFormRes = m_InputDlg.copyListSchachtRes();
          dgrdSchachtBem.DataContext = m_listFormRes;

@@ -140,6 +140,8 @@ namespace VersickerungsExpert
             double schachtvol = 0.0;
 
             m_listSchachtFormRes.Clear();
+            // Reset with the maximum, so only the rain rows of this run can set it.
+            tmpSchacht.IdxZiMax = 0;
             // Regenstation einlesen / falls Vol negativ ist -> auf null setzen
             int nNumRegenVals = tmpRrStat.getNumVals();
             for (int i = 0; i < nNumRegenVals; i++)

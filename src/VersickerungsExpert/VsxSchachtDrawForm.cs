@@ -111,7 +111,7 @@ namespace VersickerungsExpert
             _dc.TextOut(XToLU(xs + 2), YToLU(ys + 72 + tmpLineHgt * 3 + 1), "wassergesättigte Bodendurchlässigkeit");
 
             _dc.TextOut(XToLU(xs + 2), YToLU(ys + 72 + tmpLineHgt * 6 + 1), "Niederschlagsbelastung");
-            _dc.TextOut(XToLU(xs + 2), YToLU(ys + 72 + tmpLineHgt * 8), "Zuschlagsfaktor");
+            _dc.TextOut(XToLU(xs + 2), YToLU(ys + 72 + tmpLineHgt * 8 + 1), "Zuschlagsfaktor");
             //---------
 
             // vorhandene Werte
@@ -150,7 +150,7 @@ namespace VersickerungsExpert
 
             _dc.TextOut(XToLU(xs + 142 + 2), YToLU(ys + 72 + tmpLineHgt * 6 + 1), _vsxRegenKostra.Station.ToString());
             _dc.TextOut(XToLU(xs + 142 + 2), YToLU(ys + 72 + tmpLineHgt * 7 + 1), tmpSchacht.HaeufRegStat.ToString());
-            _dc.TextOut(XToLU(xs + 142 + 2), YToLU(ys + 72 + tmpLineHgt * 8), tmpSchacht.Zuschlagsfaktor.ToString());
+            _dc.TextOut(XToLU(xs + 142 + 2), YToLU(ys + 72 + tmpLineHgt * 8 + 1), tmpSchacht.Zuschlagsfaktor.ToString());
 
             // Schacht
             //---

@@ -136,12 +136,16 @@ namespace VersickerungsExpert
 
     private void OnClickButtonBerechnen(object sender, RoutedEventArgs e)
     {
-      // Validation stops at the first invalid field. The result for the connected area is ignored,
-      // so that field never blocks the calculation.
+      // Validation stops at the first invalid field.
       if (!checkDialogData()) return;
       // True writes the control values into the element, which processCalc needs before it runs.
       m_InputDlg.getDialogData(this, true); // also update element
-      m_InputDlg.EltBecken.BaseEltCalc.processCalc(m_InputDlg.SubProject, 0);
+      // When the calculation fails, the shown results are cleared so no outdated values remain.
+      if (!m_InputDlg.EltBecken.BaseEltCalc.processCalc(m_InputDlg.SubProject, 0))
+      {
+        m_InputDlg.resetDlgResults(this);
+        return;
+      }
       // The results are copied out of the element and rebound. The grid then regenerates its
       // columns, so the headers are set again below.
       m_listFormRes = m_InputDlg.copyListBeckenRes(); // copy results from element to form

@@ -63,6 +63,8 @@ namespace VersickerungsExpert
       private void btnWahlFlaeche_Click(object sender, RoutedEventArgs e)
       {
          btnInputVersickerungsAnlage.Content = "Versickerungsfläche dimensionieren";
+         // A click on the selected toggle unchecks it; it stays selected like the others.
+         btnWahlFlaeche.IsChecked = true;
       }
 
       /// <summary>

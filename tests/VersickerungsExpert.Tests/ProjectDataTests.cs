@@ -25,6 +25,28 @@ public class ProjectDataTests
     }
 
     [Fact]
+    public void AreaTableKeepsSmallAreasThroughHectares()
+    {
+        VsxAngFlaecheGridExMgr grid = new VsxAngFlaecheGridExMgr();
+        grid.copyListAngFlaechen(new List<VsxAngeschlFlaeche> { new VsxAngeschlFlaeche("30.25", "0.9", "Dach") });
+
+        // The page switches the table to ha, and copies it back to m² for the project.
+        grid.recalcValuesOnUnitChange(VsxSystem.UNIT_HA);
+        Assert.Equal(0.003025, grid.calcAngeschlFlaecheAeGes(), 9);
+        List<VsxAngeschlFlaeche> read = grid.copyElementsFromList(new List<VsxAngeschlFlaeche>(), VsxSystem.UNIT_HA);
+
+        Assert.Equal(30.25, VsxSystem.ExStrtoDbl(Assert.Single(read).AngeschlFlaecheAe), 6);
+    }
+
+    [Fact]
+    public void IntegerFieldMayStayEmptyWhenAllowed()
+    {
+        Assert.True(new VersickerExpert.VsxValidateCtrl("").validateInt(VersickerExpert.VsxValidateCtrl.VC_MAYEMPTY));
+        Assert.False(new VersickerExpert.VsxValidateCtrl("").validateInt());
+        Assert.False(new VersickerExpert.VsxValidateCtrl("1,5x").validateInt(VersickerExpert.VsxValidateCtrl.VC_MAYEMPTY));
+    }
+
+    [Fact]
     public void EveryInputReadsCommaOrPointAndFallsBackToZero()
     {
         Assert.Equal(1234.5, VsxSystem.ExStrtoDbl(" 1 234,5 "));
