@@ -4,7 +4,7 @@ public class RinBSRinneCalcForm : RinBaseEltCalcForm
 {
 
     /// <summary>
-    /// Sets QBemBer, then stores the capacity for width B in QRinne and B in BreiteErg. Returns 0
+    /// Sets QBemBer, then stores the capacity for width B in QRinne and B in BreiteErg. Returns -1
     /// after a message when T, n or q is near zero.
     /// </summary>
     private double GetQRinne(RinBSRinne eltRinne, double T, double n, double RSpende, double Ared, double PsiS, double B, double q, double kst, double I)
@@ -18,12 +18,12 @@ public class RinBSRinneCalcForm : RinBaseEltCalcForm
             if (Math.Abs(T) < RinBaseElt.EPS)
             {
                 VsxSystem.MsgBox("Fehler Ermittlung Bemessungsabfluß Rinne: Dauer Bemessungsregen T=0");
-                return (0.0);
+                return (-1.0);
             }
             if (Math.Abs(n) < RinBaseElt.EPS)
             {
                 VsxSystem.MsgBox("Fehler Ermittlung Bemessungsabfluß Rinne: Regenhäufigkeit n=0");
-                return (0.0);
+                return (-1.0);
             }
 
             double _tmp;
@@ -51,7 +51,7 @@ public class RinBSRinneCalcForm : RinBaseEltCalcForm
         if (Math.Abs(q) < RinBaseElt.EPS)
         {
             VsxSystem.MsgBox("Fehler Ermittlung Bemessungsabfluß Rinne: Quergefälle q=0");
-            return (0.0);
+            return (-1.0);
         }
 
         // Capacity is 0.315·kSt·(B·q)^(8/3)·√I/q, times 1000. With B 0.4, q 0.02, kSt 70 and I
@@ -132,6 +132,9 @@ public class RinBSRinneCalcForm : RinBaseEltCalcForm
 
         // Berechnung Rinnenabflussleistung (QRinne) mit Anfangswert der Breite
         bsrinne.QRinne = GetQRinne(bsrinne, dummy, Regenhaeufigkeit, RSpende, Ared, PsiS, B, q, kst, I);
+        // T, n or q is zero; the message has been shown.
+        if (bsrinne.QRinne < 0.0)
+            return (false);
 
 		// The search runs only when the initial width is insufficient; otherwise that width
 		// stands.

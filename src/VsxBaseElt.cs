@@ -177,7 +177,7 @@ public class VsxBaseElt : PrjBaseElt
     {
         m_strDateinameRegenreihe = "";
         m_strDurchlaessigkeitKF = "";
-        m_strDateinameRegenreihe = "";
+        m_strHaeufRegStat = "";
         m_strZuschlagsfaktor = "";
         m_intNiederschlag = 1;
         UnitFlaeche = VsxSystem.UNIT_M2;

@@ -145,8 +145,8 @@ public class VsxBeckenCalcForm : VsxBaseEltCalcForm
 
 
 
-        // Starts at 0, so when every duration gives V ≤ 0, idxMaxVol stays -1 and the element's
-        // volume fields are left unchanged.
+        // Starts at 0, so when every duration gives V ≤ 0, idxMaxVol stays -1 and the element
+        // keeps the zero volume it is reset to below.
         double vol_erf_max = 0.0;	// [m^3]
         int idxMaxVol = -1;	// Index des maximalen erfordl.Volumens
 
@@ -158,6 +158,12 @@ public class VsxBeckenCalcForm : VsxBaseEltCalcForm
         // The results list is rebuilt only when it is being filled; otherwise the previous results
         // are kept.
         if (bFillInResults == true) m_listBeckenFormRes.Clear();
+        if ((bFillInResults == true) && (eltBecken != null))
+        {
+            eltBecken.IdxVolMax = 0;
+            eltBecken.Volumen = 0.0;
+            eltBecken.ErfordlVol = String.Format("{0:f1}", eltBecken.Volumen);
+        }
 
 
         for (int i = 0; i < nRegreihe; i++)

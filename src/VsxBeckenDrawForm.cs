@@ -47,10 +47,11 @@ public class VsxBeckenDrawForm : VsxBaseEltDrawForm
         int xY = m_MainProject.PaperLayout.getStartPointY(devContext);
 
         VsxPaperLayout pageForm = m_MainProject.PaperLayout;
-        // The basin block is drawn only on page 2. Any other page returns true with nothing drawn.
+        // The basin block is drawn only on page 2, and its result is returned. Any other page
+        // returns true with nothing drawn.
         if (pageForm.getPageNumber() == 2)
         {
-            drawBemessungBecken(project, xX, xY);
+            return drawBemessungBecken(project, xX, xY);
         }
 
         return true;

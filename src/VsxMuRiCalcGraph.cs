@@ -268,9 +268,11 @@ public class VsxMuRiCalcGraph : VsxBaseEltCalcGraph
         }
         double Rdurch_in = Rigkorr;
         double Rdurch_mit_Mulde_in;
-        RigolenLaengeMax = -1.0;
+        // Length and volume start at 0: when throttle and swale take the inflow for every
+        // duration, no trench is needed.
+        RigolenLaengeMax = 0.0;
         RigolenHoeheMax = -1.0;
-        RigolenVolumen = -1.0;
+        RigolenVolumen = 0.0;
 
         double AREM = AredMul;
 

@@ -50,8 +50,8 @@ public class VsxMuRiEltXmlSer : VsxBaseEltXmlSer
         Kf_Rigole = "";
         SpeicherKoeff_Fuellmat = "";
         Rohrwandst_Rigole = "";
-        Regenhaeufigkeit_Mulde = "";
-        Regenhaeufigkeit_Rigole = "";
+        Regenhaeufigkeit_Mulde = "0.2";
+        Regenhaeufigkeit_Rigole = "0.2";
 
         Mulde_Vorgeben = false;
         Rigole_MitRohr = true;

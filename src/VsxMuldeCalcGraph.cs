@@ -94,7 +94,7 @@ public class VsxMuldeCalcGraph : VsxBaseEltCalcGraph
       VsxSystem.logMsg(tagWhere + "Die Häufigkeit: <" + eltMulde.HaeufRegStat.ToString() + "> kann nicht ausgewählt werden!", 0);
       return false;
     }
-    // A missing n = 1 series is logged but not fatal. The charts still draw from the chosen
+    // A missing n = 1 series is logged but not fatal. The charts then draw from the chosen
     // frequency.
     VsxRegenreihe rgnRheN1 = regdat.findRegStat(1.0);
     if (rgnRheN1 == null)
@@ -144,7 +144,9 @@ public class VsxMuldeCalcGraph : VsxBaseEltCalcGraph
         for (int j = 0; j < VsxBaseEltCalcGraph.nArrBodendurchlbeiwKF; ++j)
         {
           double kf_j = VsxSystem.ExStrtoDbl(VsxBaseEltCalcGraph.strArrArrBodendurchlbeiwKF[j]);
-          double TleerIST = this.calMaxEntleerzeit(project, rgnRhe, Ared, actAs, kf_j, fzValues[i], out Vs, mode);
+          // The emptying-time chart is for n = 1 when that series exists, as its axis label says.
+          VsxRegenreihe rgnRheJ = (mode == VsxBaseEltCalcGraph.CM_GRAPH_3 && rgnRheN1 != null) ? rgnRheN1 : rgnRhe;
+          double TleerIST = this.calMaxEntleerzeit(project, rgnRheJ, Ared, actAs, kf_j, fzValues[i], out Vs, mode);
 
           if (i == 1)
           {

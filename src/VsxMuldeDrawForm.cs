@@ -28,10 +28,11 @@ public class VsxMuldeDrawForm : VsxBaseEltDrawForm
 
     VsxPaperLayout papLayout = m_MainProject.PaperLayout;
     int pageNum = papLayout.getPageNumber();
-    // The design sheet is drawn only on page 2. Other pages return true without drawing.
+    // The design sheet is drawn only on page 2, and its result is returned. Other pages return
+    // true without drawing.
     if (pageNum == 2)
     {
-      this.drawBemessungMulde(project, xs, ys);
+      return this.drawBemessungMulde(project, xs, ys);
     }
     return true;
   }

@@ -377,18 +377,22 @@ public class VsxRigoleDrawForm : VsxBaseEltDrawForm
 		}
 
 		// Formula images are placed at fixed positions next to the s_RR, l and t_E results; they
-		// move independently of tabOffsetYPos.
+		// move independently of tabOffsetYPos. Each resource access makes a new bitmap, so each
+		// is disposed once drawn.
 		rc.SetRect( XToLU(xs+118), YToLU(ys+171), XToLU(xs+118+49), YToLU(ys+171+11) );
 		Bitmap bitmap = Resources.Frml_Rigole_sRR;
 		dc.DrawBitmap( rc, bitmap );
+		bitmap.Dispose( );
 
 		rc.SetRect( XToLU(xs+118), YToLU(ys+188), XToLU(xs+118+45), YToLU(ys+188+15) );
 		bitmap = Resources.Frml_Rigole_l;
 		dc.DrawBitmap( rc, bitmap );
+		bitmap.Dispose( );
 
 		rc.SetRect( XToLU(xs+118), YToLU(ys+241), XToLU(xs+118+45), YToLU(ys+241+15) );
 		bitmap = Resources.Frml_Rigole_tE;
 		dc.DrawBitmap( rc, bitmap );
+		bitmap.Dispose( );
 
 		return true;
 	}

@@ -187,7 +187,7 @@ public class VsxRigoleInputDlg : VsxBaseInputDlg
 		string stQzu = VsxSystem.FormatDblComma1repDecPnt(dblQAustrit.ToString());
 
 		// The note text is set only when a pipe is present; resetDlgResults clears the results
-		// beforehand.
+		// and the note beforehand.
 		string str = "Q_Austritt = " + stQAustritt + " l/s > Q_zu = " + stQzu + " l/s";
 		if( m_eltRigole.MitRohr)
 		{
@@ -211,8 +211,9 @@ public class VsxRigoleInputDlg : VsxBaseInputDlg
 		dlg.lbResultEntleerungsDauer.Content = "--";
 
 		FlowDocument doc = dlg.rtbHinweise.Document;
-		// Only the shared static string is cleared here; the rich text box content is not cleared.
+		// The shared static string and the note box are both cleared.
 		m_rtbHinweise = "";
+		VsxSystem.clearTextRTB( dlg.rtbHinweise );
 	}
 
 	#endregion

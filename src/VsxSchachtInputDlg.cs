@@ -147,6 +147,7 @@ public class VsxSchachtInputDlg : VsxBaseInputDlg
 		dlg.lbResultSpeicherVolumen.Content = "--";
 		dlg.lbResultErfSchachtHoehe.Content = "--";
 		m_rtbHinweise = "";
+		VsxSystem.clearTextRTB(dlg.rtbHinweise);
 	}
 
 	public string calDurchlaessigkeitFilterschicht()

@@ -82,6 +82,11 @@ internal static class VsxSystem
       MsgBox("Die Ausführung von: "+strName +" konnte nicht gestartet werden!", 0);
       bRet = false;
     }
+    finally
+    {
+      // Releases the handle only; the started program keeps running.
+      process.Dispose();
+    }
     return bRet;
   }
 

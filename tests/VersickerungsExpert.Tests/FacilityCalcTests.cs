@@ -257,5 +257,11 @@ public class FacilityCalcTests
         // (1 ha * 35 l/(s·ha) - 1 ha * 4 l/(s·ha)) * 120 min * 1.2
         Assert.Equal(267.84, becken.Volumen, 3);
         Assert.Equal(5, becken.IdxVolMax);
+
+        // A rate above every rain intensity needs no volume; the earlier result is not kept.
+        becken.SpezVersickLeist = "400";
+        Assert.True(becken.BaseEltCalc.processCalc(sp));
+        Assert.Equal(0.0, becken.Volumen);
+        Assert.Equal(0.0, VsxSystem.ExStrtoDbl(becken.ErfordlVol));
     }
 }
