@@ -92,7 +92,7 @@ namespace VersickerungsExpert
 
         private void btnBack_Click(object sender, RoutedEventArgs e)
         {
-            NavigationService.Navigate(new Uri("vsxstartseitepg.xaml", UriKind.Relative));
+            NavigationService.Navigate(new Uri("VsxStartseitePg.xaml", UriKind.Relative));
         }
     }
 }

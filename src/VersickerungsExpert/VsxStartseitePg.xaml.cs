@@ -7,7 +7,7 @@ using Microsoft.Win32;
 namespace VersickerungsExpert
 {
     /// <summary>
-    /// Interaction logic for vsxstartseitepg.xaml
+    /// Interaction logic for VsxStartseitePg.xaml
     /// </summary>
     public partial class StartSeite : Page
     {
