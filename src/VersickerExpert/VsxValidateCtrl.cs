@@ -111,7 +111,7 @@ namespace VersickerExpert
       return true;
     }
 
-    public static bool validateTbxCtrlFloatGZ(System.Windows.Controls.TextBox textbox, int flags = (int)VC_NULL) {
+    public static bool validateTbxCtrlFloatGZ(System.Windows.Controls.TextBox textbox, int flags = VC_NULL) {
       VsxValidateCtrl vsxVal = new VsxValidateCtrl(textbox.Text);
       if (!vsxVal.validateFloatGZ(flags, 1.0e+50)) {
         if (!vsxVal.isMsgBufferEmpty())
@@ -123,7 +123,7 @@ namespace VersickerExpert
       return true;
     }
 
-    public static bool validateTbxCtrlFloatGeZ(System.Windows.Controls.TextBox textbox, int flags = (int)VC_NULL, double dblMaxVal= 1.0e+50) {
+    public static bool validateTbxCtrlFloatGeZ(System.Windows.Controls.TextBox textbox, int flags = VC_NULL, double dblMaxVal= 1.0e+50) {
       VsxValidateCtrl vsxVal = new VsxValidateCtrl(textbox.Text);
       if (!vsxVal.validateFloatGeZ(flags,  dblMaxVal)) {
         if (!vsxVal.isMsgBufferEmpty())
@@ -135,7 +135,7 @@ namespace VersickerExpert
     }
 
 
-    public static bool validateCbxCtrlFloatGZ(System.Windows.Controls.ComboBox combobox, int flags = (int)VC_NULL) {
+    public static bool validateCbxCtrlFloatGZ(System.Windows.Controls.ComboBox combobox, int flags = VC_NULL) {
       VsxValidateCtrl vsxVal = new VsxValidateCtrl(combobox.Text);
       if (!vsxVal.validateFloatGZ(flags, 1.0e+50)) {
         // Only the ComboBox variant checks VC_NOMESSAGE; validateCbxRegenhaeufigkeit uses it to
@@ -203,7 +203,7 @@ namespace VersickerExpert
 
 
 
-    public bool validateFloat(long iFlag = (int)VC_NULL) {
+    public bool validateFloat(long iFlag = VC_NULL) {
       // Length is checked before emptiness, so a text over 20 characters always fails, even with
       // VC_MAYEMPTY.
       if (m_strEditCtrl.Length > m_iMaxSizeFloat) {
@@ -225,7 +225,7 @@ namespace VersickerExpert
       return true;
     }
 
-    public bool validateInt(long iFlag = (int)VC_NULL) {
+    public bool validateInt(long iFlag = VC_NULL) {
       if (m_strEditCtrl.Length > m_iMaxSizeInt) {
         m_strMsgBuffer = "Die Ganzzahl darf maximal " + m_iMaxSizeFloat.ToString() + " Zeichen enthalten";
         return false;

@@ -41,7 +41,6 @@ namespace VersickerungsExpert
         // Daten in den Dialog übertragen
         public void setDialogData(VsxBordrinneBemPg dlg)
         {
-            App app = (App)System.Windows.Application.Current;
             dlg.tbBemessungsabfluss.Text = m_eltBSRinne.QBem;
             dlg.tbAngFlaeche.Text = m_eltBSRinne.Ared;
             dlg.tbSpitzenabflussbeiwert.Text = m_eltBSRinne.PsiS;
@@ -154,7 +153,6 @@ namespace VersickerungsExpert
         // Daten in den Dialog übertragen
         public void setDialogData(VsxSpitzrinneBemPg dlg)
         {
-            App app = (App)System.Windows.Application.Current;
             dlg.tbBemessungsabfluss.Text = m_eltBSRinne.QBem;
             dlg.tbAngFlaeche.Text = m_eltBSRinne.Ared;
             dlg.tbSpitzenabflussbeiwert.Text = m_eltBSRinne.PsiS;

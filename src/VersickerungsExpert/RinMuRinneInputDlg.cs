@@ -56,8 +56,6 @@ namespace VersickerungsExpert
         /// </summary>
         public void setDialogData(VsxMuldenrinneBemPg dlg)
         {
-            App app = (App)System.Windows.Application.Current;
-
             dlg.tbBemessungsabfluss.Text = m_eltMuRinne.QBem;
             dlg.tbAngFlaeche.Text = m_eltMuRinne.Ared;
             dlg.tbSpitzenabflussbeiwert.Text = m_eltMuRinne.PsiS;
@@ -186,8 +184,6 @@ namespace VersickerungsExpert
         //StrMuRinne Page Input
         public void setDialogData(VsxStrassenmuldeBemPg dlg)
         {
-            App app = (App)System.Windows.Application.Current;
-
             dlg.tbBemessungsabfluss.Text = m_eltMuRinne.QBem;
             dlg.tbAngFlaeche.Text = m_eltMuRinne.Ared;
             dlg.tbSpitzenabflussbeiwert.Text = m_eltMuRinne.PsiS;

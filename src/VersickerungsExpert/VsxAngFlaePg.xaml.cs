@@ -29,7 +29,7 @@ namespace VersickerungsExpert
             VsxAngeschlFlaechenMgr mgr = ((App)Application.Current).MainProject.getActualSubProject().AngeschlFlaechenMgr;
             System.Collections.Generic.List<VsxAngeschlFlaeche> list = mgr.getListAngeschlFlaeche();
 
-            ((App)Application.Current).MainProject.ActualOpenedPage = ((VsxAngFlaePg)this);
+            ((App)Application.Current).MainProject.ActualOpenedPage = this;
             ((App)Application.Current).MainProject.FuncGetDlgData = this.getDialogData;
 
             m_AngFlaecheGridExMgr = new VsxAngFlaecheGridExMgr();
@@ -489,7 +489,6 @@ namespace VersickerungsExpert
         private void On_CellEditEnding(object sender, System.Windows.Controls.DataGridCellEditEndingEventArgs e)
         {
             System.Windows.Controls.DataGridColumn dgcol = e.Column;
-            System.Object item = e.Row;
 
             string strHeaderName = dgcol.Header.ToString();
 

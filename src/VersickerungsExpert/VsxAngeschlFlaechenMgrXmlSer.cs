@@ -55,8 +55,6 @@ namespace VersickerungsExpert
             // A new manager starts with one default area, so it must be cleared before the loaded
             // entries are added.
             VsxAngeschlFlaechenMgr aMgr = new VsxAngeschlFlaechenMgr();
-            int iCount = AnzahlFlaechen;
-
             // The stored unit code is taken as it is, including UNIT_UNDEF when the file has no
             // value.
             aMgr.IUnitFlaechen = EinheitFlaechen;

@@ -44,8 +44,6 @@ namespace VersickerungsExpert
             {
                 return;
             }
-            C1.WPF.C1Chart.C1Chart chartMain = c1chartMain;
-
             // Style values not listed here draw nothing but still set the title.
             if (ChartData.GraphStyle == VsxBaseEltCalcGraph.CX_GRAPH_XYSCATTERA_EX ||
                 ChartData.GraphStyle == VsxBaseEltCalcGraph.CX_GRAPH_XYSCATTERA)

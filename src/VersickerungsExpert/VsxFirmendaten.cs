@@ -45,16 +45,9 @@ namespace VersickerungsExpert {
       bool isBackgroundSet = false;
 
       if (m_uriBmpCustomer != null) {
-        String str1 = m_uriBmpCustomer.AbsolutePath;
-        String str2 = m_uriBmpCustomer.AbsoluteUri;
-        String str3 = m_uriBmpCustomer.LocalPath;
-        bool val1 = m_uriBmpCustomer.IsAbsoluteUri;
-        bool val2 = m_uriBmpCustomer.IsFile;
-        bool val3 = m_uriBmpCustomer.IsWellFormedOriginalString();
-
         // BitmapImage loads the file, so the existence check comes first to avoid an exception
         // from a missing path.
-        if (File.Exists(m_uriBmpCustomer.LocalPath) && (true == val2)) {
+        if (File.Exists(m_uriBmpCustomer.LocalPath) && m_uriBmpCustomer.IsFile) {
           ImageBrush _imageBrush = new ImageBrush();
           try {
             _imageBrush.ImageSource = new BitmapImage(m_uriBmpCustomer);

@@ -26,7 +26,6 @@ namespace VersickerungsExpert {
       int heightFontSmall = paplayout.FontSizeSmall;
       int heightFontTitle = paplayout.FontSizeTitel;
       int heightFontLogo = paplayout.FontSizeLogo;
-      int yLineSpleiss = paplayout.DYLines;
 
       VsxSelFont selFont = new VsxSelFont();
       selFont.Init();
@@ -129,9 +128,8 @@ namespace VersickerungsExpert {
       ixShift = (int)(ixShift * m_MainProject.PaperLayout.FactEnlarge);
 
       int x = (rect.Left + rect.Right) / 2;
-      int y = (rect.Top + rect.Bottom) / 2;
 
-      int dShiftTop = (int)Math.Round(2.0d);
+      int dShiftTop = 2;
 
       //VE logo
       dc.SetTextAlign(VsxDevContext.TA_LEFT);
@@ -140,7 +138,7 @@ namespace VersickerungsExpert {
       dc.TextColor = VsxDevContext.TC_BLACK;
       dc.SetTextAlign(VsxDevContext.TA_CENTER);
       selFont.SetFont(VsxSelFont.FN_ARIAL, heightFont, VsxSelFont.FW_BOLD, VsxSelFont.FS_NORMAL);
-      dc.TextOut(x, rect.Top - dShiftTop + (int)ixShift, "VersickerungsExpert");
+      dc.TextOut(x, rect.Top - dShiftTop + ixShift, "VersickerungsExpert");
 
       dc.TextColor = VsxDevContext.TC_BLACK;
 

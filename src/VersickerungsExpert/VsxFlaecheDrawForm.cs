@@ -182,7 +182,6 @@ namespace VersickerungsExpert {
       // frame at ys+246 are not clipped here.
       int yS = 128 + 14;
       int yStep = 5;
-      int numVals = forms.getNumVals();
 
       // IdxAsMax is an index into the rain series, while this loop runs over the result list,
       // which skips rows of zero intensity; so the bold row is found by its duration.

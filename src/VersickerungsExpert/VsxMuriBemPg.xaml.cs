@@ -339,10 +339,10 @@ namespace VersickerungsExpert
         private void toggleCtrlsMuldenVolVorgeben()
         {
             this.cbxKFWerteMulde.IsReadOnly = (bool)this.chkMuldevorgeben.IsChecked;
-            this.cbxKFWerteMulde.IsEnabled = (bool)(!(bool)this.chkMuldevorgeben.IsChecked);
+            this.cbxKFWerteMulde.IsEnabled = !(bool)this.chkMuldevorgeben.IsChecked;
 
             this.cbxRegenFreqMulde.IsReadOnly = (bool)this.chkMuldevorgeben.IsChecked;
-            this.cbxRegenFreqMulde.IsEnabled = (bool)(!(bool)this.chkMuldevorgeben.IsChecked);
+            this.cbxRegenFreqMulde.IsEnabled = !(bool)this.chkMuldevorgeben.IsChecked;
 
             this.tbMuldenvolumen.IsReadOnly = !(bool)this.chkMuldevorgeben.IsChecked;
             this.tbMuldenvolumen.IsEnabled = (bool)this.chkMuldevorgeben.IsChecked;

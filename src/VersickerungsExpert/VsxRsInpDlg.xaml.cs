@@ -56,11 +56,9 @@ namespace VersickerungsExpert
          if (m_Regenreihe != null)
          {
             this.dgrdRegenStatistik.DataContext = m_RegenDauerSpendeMgr.getGridDataFromRegenreihe(this.m_Regenreihe);
-            bool? nb = this.dgrdRegenStatistik.IsSynchronizedWithCurrentItem;
             // Keeping the current item in sync makes SelectedIndex follow the collection's current
             // position, which the index checks rely on.
             this.dgrdRegenStatistik.IsSynchronizedWithCurrentItem = true;
-            nb = this.dgrdRegenStatistik.IsSynchronizedWithCurrentItem;
             initContextMenu();
 
          }
@@ -112,9 +110,6 @@ namespace VersickerungsExpert
 
       private void ExecutedRoutedEventHandlerCut(object sender, ExecutedRoutedEventArgs evArgs)
       {
-         object tg = evArgs.Parameter;
-         string cmdName = evArgs.Command.ToString();
-
          processCut();
       }
 
@@ -131,8 +126,6 @@ namespace VersickerungsExpert
 
       private void ExecutedRoutedEventHandlerCopy(object sender, ExecutedRoutedEventArgs evArgs)
       {
-         object tg = evArgs.Parameter;
-
          processCopy();
       }
 
@@ -149,9 +142,6 @@ namespace VersickerungsExpert
       }
       private void ExecutedRoutedEventHandlerPaste(object sender, ExecutedRoutedEventArgs evArgs)
       {
-         object tg = evArgs.Parameter;
-         string cmdName = evArgs.Command.ToString();
-
          processPaste();
       }
 

@@ -238,7 +238,7 @@ namespace VersickerungsExpert
         {
             if (ix < m_bytes.Length)
             {
-                return (byte)(m_bytes[ix]);
+                return m_bytes[ix];
             }
             else
             {

@@ -71,7 +71,6 @@ namespace VersickerungsExpert
 
             int myfontheightsmall = _pl.FontSizeNormal;
             int myfontheightbig = _pl.FontSizeTitel;
-            int tmp_lineheight = _pl.DYLines;
 
             VsxSelFont tmpFnt = new VsxSelFont();
             tmpFnt.Init();
