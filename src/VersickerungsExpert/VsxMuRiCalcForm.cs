@@ -153,11 +153,11 @@ namespace VersickerungsExpert
         /// </summary>
         public void setMuRiFormRes(VsxMuRiElt elt)
         {
-            if (elt.Typ == 1)
+            if (elt.Typ == VsxMuRiElt.TYP_MURI_A_ZG_Laenge)
             {
                 setMuRiFormRes_RigLaenge();
             }
-            else if (elt.Typ == 2)
+            else if (elt.Typ == VsxMuRiElt.TYP_MURI_B_ZG_Hoehe)
             {
                 setMuRiFormRes_RigHoehe();
             }
