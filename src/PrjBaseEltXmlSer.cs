@@ -32,9 +32,6 @@ public virtual PrjBaseElt getObjFromXmlSer() { return (null); }
     
 protected void getDataFromXmlSer(PrjBaseElt elt)
 {
-    string strtmp;
-
-    strtmp = VsxTyp;
 }
 
 };

@@ -426,7 +426,6 @@ public class VsxRegenDatenKostra
         // The first 10 characters hold the row label, such as "Dauerstufe" or a duration with min
         // or h, and the rest holds the tab-separated cells.
         String strGuide1 = strLine.Substring(0, 10);
-        String strNotUsed = strLine.Substring(5, 5);
         String strDataLine = strLine.Substring(10);
 
         if (strGuide1.Contains("Dauerstufe") == true)

@@ -381,10 +381,9 @@ public class VsxBeckenDrawForm : VsxBaseEltDrawForm
 
         // The table rows come from the element's own calc form. The values are read, not
         // recomputed, while drawing.
-        VsxBeckenCalcForm test = pElt.getBeckenCalcForm() as VsxBeckenCalcForm;
+        VsxBeckenCalcForm calcForm = pElt.getBeckenCalcForm();
         int isudShift = 142;
-        test.getNumVals();
-        for (int i = 0; i < test.getNumVals(); i++)
+        for (int i = 0; i < calcForm.getNumVals(); i++)
         {
 
             // The row of the governing (largest) volume is set in bold. The font is reset after
@@ -394,9 +393,9 @@ public class VsxBeckenDrawForm : VsxBaseEltDrawForm
                 font0.SetFont(VsxSelFont.FN_ARIAL, fontSizeNormal, VsxSelFont.FW_BOLD);
                 devContext.SelFont = font0;
             }
-            double dbRegendauer = test.getRegendauer(i);
-            double dbRegenspende = test.getRegenspende(i);
-            double dbBeckenVol = test.getBeckenVol(i);
+            double dbRegendauer = calcForm.getRegendauer(i);
+            double dbRegenspende = calcForm.getRegenspende(i);
+            double dbBeckenVol = calcForm.getBeckenVol(i);
             // Rows are 5 units apart and start at isudShift + exzeile below ys.
             devContext.TextOut(XToLU(xs + 11), YToLU(ys + isudShift + i * 5 + 1 + exzeile), $"{dbRegendauer.ToString()}");//V1
             devContext.TextOut(XToLU(xs + 33), YToLU(ys + isudShift + i * 5 + 1 + exzeile), $"{dbRegenspende.ToString("f1")}");//V2

@@ -131,8 +131,8 @@ public class VsxMuRiDrawForm : VsxBaseEltDrawForm
       // Typ selects what the trench sizing solves for. With Typ 1 the height is an input and the
       // length is computed. With Typ 2 the length is an input and the height is computed. Any
       // other Typ leaves row 10 empty.
-      if(eltMuRi.Typ==1)            dc.TextOut(XToLU(xs + 2), YToLU(ys + 72 + dyLines * 10 + 1), "Höhe der Rigole");
-      else if(eltMuRi.Typ==2)       dc.TextOut(XToLU(xs + 2), YToLU(ys + 72 + dyLines * 10 + 1), "Länge der Rigole");
+      if(eltMuRi.Typ == VsxMuRiElt.TYP_MURI_A_ZG_Laenge)            dc.TextOut(XToLU(xs + 2), YToLU(ys + 72 + dyLines * 10 + 1), "Höhe der Rigole");
+      else if(eltMuRi.Typ == VsxMuRiElt.TYP_MURI_B_ZG_Hoehe)       dc.TextOut(XToLU(xs + 2), YToLU(ys + 72 + dyLines * 10 + 1), "Länge der Rigole");
 
       dc.TextOut(XToLU(xs + 2), YToLU(ys + 72 + dyLines * 11 + 1), "RinnenBreite der Rigole");
       dc.TextOut(XToLU(xs + 2), YToLU(ys + 72 + dyLines * 12 + 1), "Speicherkoeffizient des Füllmaterials");
@@ -159,8 +159,8 @@ public class VsxMuRiDrawForm : VsxBaseEltDrawForm
         dc.TextOut(XToLU(xs + xDx + 2), YToLU(ys + 72 + dyLines * (6+idx) + 1), "k_f,M");
       }
 
-      if (eltMuRi.Typ == 1)        dc.TextOut(XToLU(xs + xDx + 2), YToLU(ys + 72 + dyLines * 10 + 1), "h_R");
-      else if (eltMuRi.Typ == 2)   dc.TextOut(XToLU(xs + xDx + 2), YToLU(ys + 72 + dyLines * 10 + 1), "l_R");
+      if (eltMuRi.Typ == VsxMuRiElt.TYP_MURI_A_ZG_Laenge)        dc.TextOut(XToLU(xs + xDx + 2), YToLU(ys + 72 + dyLines * 10 + 1), "h_R");
+      else if (eltMuRi.Typ == VsxMuRiElt.TYP_MURI_B_ZG_Hoehe)   dc.TextOut(XToLU(xs + xDx + 2), YToLU(ys + 72 + dyLines * 10 + 1), "l_R");
 
       dc.TextOut(XToLU(xs + xDx + 2), YToLU(ys + 72 + dyLines * 11 + 1), "b_R");
       dc.TextOut(XToLU(xs + xDx + 2), YToLU(ys + 72 + dyLines * 12 + 1), "s_R");
@@ -218,8 +218,8 @@ public class VsxMuRiDrawForm : VsxBaseEltDrawForm
         dc.TextOut(XToLU(xs + xCol4 + 2), YToLU(ys + 72 + dyLines * (6+idx) + 1), eltMuRi.KfMul);
       }
 
-      if (eltMuRi.Typ == 1)        dc.TextOut(XToLU(xs + xCol4 + 2), YToLU(ys + 72 + dyLines * 10 + 1), VsxSystem.FormatDblComma1repDecPnt(eltMuRi.HoeheRig));
-      else if (eltMuRi.Typ == 2)   dc.TextOut(XToLU(xs + xCol4 + 2), YToLU(ys + 72 + dyLines * 10 + 1), VsxSystem.FormatDblComma1repDecPnt(eltMuRi.Laenge));
+      if (eltMuRi.Typ == VsxMuRiElt.TYP_MURI_A_ZG_Laenge)        dc.TextOut(XToLU(xs + xCol4 + 2), YToLU(ys + 72 + dyLines * 10 + 1), VsxSystem.FormatDblComma1repDecPnt(eltMuRi.HoeheRig));
+      else if (eltMuRi.Typ == VsxMuRiElt.TYP_MURI_B_ZG_Hoehe)   dc.TextOut(XToLU(xs + xCol4 + 2), YToLU(ys + 72 + dyLines * 10 + 1), VsxSystem.FormatDblComma1repDecPnt(eltMuRi.Laenge));
 
       dc.TextOut(XToLU(xs + xCol4 + 2), YToLU(ys + 72 + dyLines * 11 + 1), VsxSystem.FormatDblComma1repDecPnt(eltMuRi.BreitRig));
       // PKiesRig is stored as text. It is parsed first so that it prints with two decimals like
@@ -254,7 +254,6 @@ public class VsxMuRiDrawForm : VsxBaseEltDrawForm
     private bool drawBemessungMuldeVorgeben(VsxSubProject project, int xs, int ys)
     {
       m_MainProject = project.MainProject;
-      VsxRegenDatenKostra regenData = project.RegenDatenKostra;
       //
       VsxDevContext dc = m_MainProject.DevContext;
       VsxPaperLayout pl = m_MainProject.PaperLayout;
@@ -298,7 +297,6 @@ public class VsxMuRiDrawForm : VsxBaseEltDrawForm
     {
       m_MainProject = project.MainProject;
       VsxMuRiElt eltMuRi = (VsxMuRiElt)project.ActualWorkElt;
-      VsxRegenDatenKostra regenData = project.RegenDatenKostra;
       //
       VsxDevContext dc = m_MainProject.DevContext;
       VsxPaperLayout pl = m_MainProject.PaperLayout;
@@ -361,7 +359,7 @@ public class VsxMuRiDrawForm : VsxBaseEltDrawForm
 
         // The depth z_M is only printed for Typ 2. For Typ 1 the depth comes out of the swale
         // sizing in the summary on page 3.
-        if (eltMuRi.Typ == 2)
+        if (eltMuRi.Typ == VsxMuRiElt.TYP_MURI_B_ZG_Hoehe)
         {
           // The depth in cm is the volume over the given infiltration area. For example, V_M = 10
           // m³ on A_S,M = 50 m² gives 10/50·100 = 20 cm.
@@ -416,14 +414,14 @@ public class VsxMuRiDrawForm : VsxBaseEltDrawForm
           }
         }
 
-        if ((eltMuRi.Typ == 1) || (eltMuRi.Typ == 2))
+        if ((eltMuRi.Typ == VsxMuRiElt.TYP_MURI_A_ZG_Laenge) || (eltMuRi.Typ == VsxMuRiElt.TYP_MURI_B_ZG_Hoehe))
         {
           // Formula images are fixed bitmaps sized in layout units. Their rectangles set the
           // printed size no matter what the source resolution is.
           rect.SetRect(XToLU(xs + 101), YToLU(ys + 199), XToLU(xs + 101 + 74), YToLU(ys + 199 + (12)));
           dc.DrawBitmap(rect, Resources.Frml_Mulde_V);
         }
-        if (eltMuRi.Typ == 2)
+        if (eltMuRi.Typ == VsxMuRiElt.TYP_MURI_B_ZG_Hoehe)
         {
           rect.SetRect(XToLU(xs + 101), YToLU(ys + 217), XToLU(xs + 101 + 18), YToLU(ys + 217 + (6)));
           dc.DrawBitmap(rect, Resources.Frml_Muri_2_zM);
@@ -436,7 +434,6 @@ public class VsxMuRiDrawForm : VsxBaseEltDrawForm
     {
       m_MainProject = project.MainProject;
       VsxMuRiElt eltMuRi = (VsxMuRiElt)project.ActualWorkElt;
-      VsxRegenDatenKostra regenData = project.RegenDatenKostra;
       //
       VsxDevContext dc = m_MainProject.DevContext;
       VsxPaperLayout pl = m_MainProject.PaperLayout;
@@ -485,19 +482,19 @@ public class VsxMuRiDrawForm : VsxBaseEltDrawForm
       dc.TextOut(XToLU(xs + 68), YToLU(ys + 96), "Gesamtspeicherkoeffizient");
       // For Typ 1 the unknown is the trench length, and for Typ 2 it is the trench height. This
       // matches the input rows on page 2.
-      if (eltMuRi.Typ == 1)   dc.TextOut(XToLU(xs + 68), YToLU(ys + 96 + 18), "erforderliche Rigolenlänge");
-      else if (eltMuRi.Typ == 2)   dc.TextOut(XToLU(xs + 68), YToLU(ys + 96 + 18), "erforderliche Rigolenhöhe");
+      if (eltMuRi.Typ == VsxMuRiElt.TYP_MURI_A_ZG_Laenge)   dc.TextOut(XToLU(xs + 68), YToLU(ys + 96 + 18), "erforderliche Rigolenlänge");
+      else if (eltMuRi.Typ == VsxMuRiElt.TYP_MURI_B_ZG_Hoehe)   dc.TextOut(XToLU(xs + 68), YToLU(ys + 96 + 18), "erforderliche Rigolenhöhe");
       else                       dc.TextOut(XToLU(xs + 68), YToLU(ys + 96 + 18), "erforderliche Rigolenabm");
       
 
       // The two volume lines swap places between the types. In each case the directly computed
       // volume is shown at 96+46, and the derived one at 175.
-      if (eltMuRi.Typ == 1)
+      if (eltMuRi.Typ == VsxMuRiElt.TYP_MURI_A_ZG_Laenge)
       {
         dc.TextOut(XToLU(xs + 68), YToLU(ys + 96 + 46), "effektives Rigolenspeichervolumen");
         dc.TextOut(XToLU(xs + 68), YToLU(ys + 175), "effektives Mulden-Rigolenspeichervolumen");
       }
-      else if (eltMuRi.Typ == 2)
+      else if (eltMuRi.Typ == VsxMuRiElt.TYP_MURI_B_ZG_Hoehe)
       {
         dc.TextOut(XToLU(xs + 68), YToLU(ys + 96 + 46), "effektives Mulden-Rigolenspeichervolumen");
         dc.TextOut(XToLU(xs + 68), YToLU(ys + 175), "effektives Rigolenspeichervolumen");
@@ -517,8 +514,8 @@ public class VsxMuRiDrawForm : VsxBaseEltDrawForm
       dc.TextOut(XToLU(xs + 68), YToLU(ys + 96 + 18 + 7), strBuf);
 
       strBuf = "";
-      if (eltMuRi.Typ == 1)       strBuf = "V_R = " + VsxSystem.FormatDblComma1repDecPnt(eltMuRi.VolRig.ToString()) + " m³";
-      else if (eltMuRi.Typ == 2)  strBuf = "V_MR = " + VsxSystem.FormatDblComma1repDecPnt(eltMuRi.MuRiVol.ToString()) + " m³";
+      if (eltMuRi.Typ == VsxMuRiElt.TYP_MURI_A_ZG_Laenge)       strBuf = "V_R = " + VsxSystem.FormatDblComma1repDecPnt(eltMuRi.VolRig.ToString()) + " m³";
+      else if (eltMuRi.Typ == VsxMuRiElt.TYP_MURI_B_ZG_Hoehe)  strBuf = "V_MR = " + VsxSystem.FormatDblComma1repDecPnt(eltMuRi.MuRiVol.ToString()) + " m³";
       dc.TextOut(XToLU(xs + 68), YToLU(ys + 96 + 46 + 7), strBuf);
 
       strBuf = "";
@@ -542,7 +539,7 @@ public class VsxMuRiDrawForm : VsxBaseEltDrawForm
       double dblRigolenDL_BrRig = VsxSystem.ExStrtoDbl(eltMuRi.BreitRig);
       double dblEntlZeitN = 0;
 
-      if (eltMuRi.Typ == 1)
+      if (eltMuRi.Typ == VsxMuRiElt.TYP_MURI_A_ZG_Laenge)
       {
         double dblRigolenDL_hr = VsxSystem.ExStrtoDbl(eltMuRi.HoeheRig);
         // The emptying time in seconds is the stored volume divided by the outflow. The outflow is
@@ -551,7 +548,7 @@ public class VsxMuRiDrawForm : VsxBaseEltDrawForm
         // no pipe give 0.5e-5·0.7·10 = 3.5e-5 m³/s, so 100000 s.
         dblEntlZeitN = (dblVolEffRig) / ((dblRigolenDL_kF / 2) * (dblRigolenDL_BrRig + dblRigolenDL_hr / 2) * eltMuRi.LaengeRig + dblDrosselQ);
       }
-      else if (eltMuRi.Typ == 2)
+      else if (eltMuRi.Typ == VsxMuRiElt.TYP_MURI_B_ZG_Hoehe)
       {
         double dblRigolenDL_br = VsxSystem.ExStrtoDbl(eltMuRi.Laenge);
         // Typ 2 uses the computed RigolenHoehe and the given length Laenge in the same formula.
@@ -567,12 +564,12 @@ public class VsxMuRiDrawForm : VsxBaseEltDrawForm
       //Effektives Mulden-Rigolenspeichervolumen
       strBuf = "";
       double dblEffMR = 0;
-      if (eltMuRi.Typ == 1)
+      if (eltMuRi.Typ == VsxMuRiElt.TYP_MURI_A_ZG_Laenge)
       {
         dblEffMR = eltMuRi.MuldenVol + eltMuRi.VolRig;
         strBuf = "V_MR = V_M + V_R = " + VsxSystem.FormatDblComma1repDecPnt(dblEffMR.ToString()) + " m³";
       }
-      else if(eltMuRi.Typ == 2)
+      else if(eltMuRi.Typ == VsxMuRiElt.TYP_MURI_B_ZG_Hoehe)
       {
         dblEffMR = eltMuRi.MuRiVol - eltMuRi.MuldenVol;
         strBuf = "V_R = V_MR - V_M = " + VsxSystem.FormatDblComma1repDecPnt(dblEffMR.ToString()) + " m³";
@@ -585,7 +582,7 @@ public class VsxMuRiDrawForm : VsxBaseEltDrawForm
 
       // The footnote goes with the h_R* marker from getRigHoeheLangeAsStr. It uses the same 1 mm
       // tolerance and pipe condition, so the star and its note always appear together.
-      if(eltMuRi.Typ==2 && System.Math.Abs(eltMuRi.RigolenHoehe - rigHoeheGrenz) < 0.001 && eltMuRi.MitRohr)
+      if(eltMuRi.Typ == VsxMuRiElt.TYP_MURI_B_ZG_Hoehe && System.Math.Abs(eltMuRi.RigolenHoehe - rigHoeheGrenz) < 0.001 && eltMuRi.MitRohr)
       {
         dc.TextOut(XToLU(xs + 72), YToLU(ys + 130), "*)");
         //
@@ -599,8 +596,8 @@ public class VsxMuRiDrawForm : VsxBaseEltDrawForm
       dc.SetTextAlign(VsxDevContext.TA_CENTER);
       dc.TextOut(XToLU(xs + 11), YToLU(ys + 79), "D");
       dc.TextOut(XToLU(xs + 33), YToLU(ys + 79), "r_D(n)");
-      if (eltMuRi.Typ == 1)       dc.TextOut(XToLU(xs + 55), YToLU(ys + 79), "l_R");
-      else if (eltMuRi.Typ == 2)  dc.TextOut(XToLU(xs + 55), YToLU(ys + 79), "h_R");
+      if (eltMuRi.Typ == VsxMuRiElt.TYP_MURI_A_ZG_Laenge)       dc.TextOut(XToLU(xs + 55), YToLU(ys + 79), "l_R");
+      else if (eltMuRi.Typ == VsxMuRiElt.TYP_MURI_B_ZG_Hoehe)  dc.TextOut(XToLU(xs + 55), YToLU(ys + 79), "h_R");
 
       dc.TextOut(XToLU(xs + 11), YToLU(ys + 83), "[min]");
       dc.TextOut(XToLU(xs + 33), YToLU(ys + 83), "[l/(s·ha)]");
@@ -612,15 +609,15 @@ public class VsxMuRiDrawForm : VsxBaseEltDrawForm
       // result set before the loop reads the rows.
       VsxMuRiCalcForm muRiFormMgr = eltMuRi.getMuRiCalcForm();
       {
-        if(eltMuRi.Typ == 1)       muRiFormMgr.setMuRiFormRes_RigLaenge();
-        else if (eltMuRi.Typ == 2) muRiFormMgr.setMuRiFormRes_RigHoehe();
+        if(eltMuRi.Typ == VsxMuRiElt.TYP_MURI_A_ZG_Laenge)       muRiFormMgr.setMuRiFormRes_RigLaenge();
+        else if (eltMuRi.Typ == VsxMuRiElt.TYP_MURI_B_ZG_Hoehe) muRiFormMgr.setMuRiFormRes_RigHoehe();
 
         int topRow = 93;
         for (int i = 0; i < muRiFormMgr.getMuRiFormResNumVals(); i++)
         {
           // The governing row is bold: IdxLMaxRig for Typ 1, IdxRigolenHoeheMax for Typ 2.
-          if ((eltMuRi.Typ == 1 && i == eltMuRi.IdxLMaxRig) ||
-              (eltMuRi.Typ == 2 && i == eltMuRi.IdxRigolenHoeheMax))
+          if ((eltMuRi.Typ == VsxMuRiElt.TYP_MURI_A_ZG_Laenge && i == eltMuRi.IdxLMaxRig) ||
+              (eltMuRi.Typ == VsxMuRiElt.TYP_MURI_B_ZG_Hoehe && i == eltMuRi.IdxRigolenHoeheMax))
           {
             selFont.SetFont(VsxSelFont.FN_ARIAL, sizeFont, VsxSelFont.FW_BOLD);
             dc.SelFont = selFont;
@@ -632,8 +629,8 @@ public class VsxMuRiDrawForm : VsxBaseEltDrawForm
           dc.TextOut(XToLU(xs + 33),  YToLU(ys + topRow + (i * 4) + 1), regenSpende.ToString("f1"));
           dc.TextOut(XToLU(xs + 55),  YToLU(ys + topRow + (i * 4) + 1), calcResult.ToString("f1"));
 
-          if ((eltMuRi.Typ == 1 && i == eltMuRi.IdxLMaxRig) ||
-              (eltMuRi.Typ == 2 && i == eltMuRi.IdxRigolenHoeheMax))
+          if ((eltMuRi.Typ == VsxMuRiElt.TYP_MURI_A_ZG_Laenge && i == eltMuRi.IdxLMaxRig) ||
+              (eltMuRi.Typ == VsxMuRiElt.TYP_MURI_B_ZG_Hoehe && i == eltMuRi.IdxRigolenHoeheMax))
           {
             selFont.SetFont(VsxSelFont.FN_ARIAL, sizeFont, VsxSelFont.FW_NORMAL);
             dc.SelFont = selFont;
@@ -642,7 +639,7 @@ public class VsxMuRiDrawForm : VsxBaseEltDrawForm
       }
 
       // Typ 2 has no length formula image, because the length is an input there.
-      if (eltMuRi.Typ == 1)
+      if (eltMuRi.Typ == VsxMuRiElt.TYP_MURI_A_ZG_Laenge)
       {
         rect.SetRect(XToLU(xs + 110), YToLU(ys + 96 + 2), XToLU(xs +110+ 58), YToLU(ys + 96 + 2 + (12)));
         dc.DrawBitmap(rect, Resources.Frml_Muri_sRR);
@@ -653,7 +650,7 @@ public class VsxMuRiDrawForm : VsxBaseEltDrawForm
         rect.SetRect(XToLU(xs+121), YToLU(ys + 96 + 64), XToLU(xs +121+ 50), YToLU(ys + 96 + 64 + (15)));
         dc.DrawBitmap(rect, Resources.Frml_Muri_tE);
       }
-      else if (eltMuRi.Typ == 2)
+      else if (eltMuRi.Typ == VsxMuRiElt.TYP_MURI_B_ZG_Hoehe)
       {
         rect.SetRect(XToLU(xs + 110), YToLU(ys + 96 + 2), XToLU(xs + 110 + 58), YToLU(ys + 96 + 2 + (12)));
         dc.DrawBitmap(rect, Resources.Frml_Muri_sRR);
@@ -674,11 +671,11 @@ public class VsxMuRiDrawForm : VsxBaseEltDrawForm
     {
       var rigHoeheGrenz = VsxSystem.ExStrtoDbl(eltMuRi.DurchmRig) / 1000d + 2 * VsxSystem.ExStrtoDbl(eltMuRi.RWStaerkeRig) / 1000d;
       string strBuf = "";
-      if (eltMuRi.Typ == 1)
+      if (eltMuRi.Typ == VsxMuRiElt.TYP_MURI_A_ZG_Laenge)
       {
         strBuf = "l_R = " + VsxSystem.FormatDblComma1repDecPnt(eltMuRi.LaengeRig.ToString()) + " m";
       }
-      else if (eltMuRi.Typ == 2)
+      else if (eltMuRi.Typ == VsxMuRiElt.TYP_MURI_B_ZG_Hoehe)
       {
         if(System.Math.Abs(eltMuRi.RigolenHoehe - rigHoeheGrenz) < 0.001 && eltMuRi.MitRohr)
         {
@@ -696,7 +693,6 @@ public class VsxMuRiDrawForm : VsxBaseEltDrawForm
     {
       m_MainProject = project.MainProject;
       VsxMuRiElt eltMuRi = (VsxMuRiElt)project.ActualWorkElt;
-      VsxRegenDatenKostra regenData = project.RegenDatenKostra;
       //
       VsxDevContext dc = m_MainProject.DevContext;
       VsxPaperLayout pl = m_MainProject.PaperLayout;
@@ -721,12 +717,12 @@ public class VsxMuRiDrawForm : VsxBaseEltDrawForm
       dc.SetTextAlign(VsxDevContext.TA_RIGHT);
       // The section heading depends on Typ. Typ 1 fixes the swale dimensions, and Typ 2 only
       // explains the height iteration.
-      if (eltMuRi.Typ == 1)
+      if (eltMuRi.Typ == VsxMuRiElt.TYP_MURI_A_ZG_Laenge)
       {
         txt = "3. Festlegung Muldenabmessungen ";
         dc.TextOut(rect.Right - 4, rect.Top, txt);
       }
-      else if (eltMuRi.Typ == 2)
+      else if (eltMuRi.Typ == VsxMuRiElt.TYP_MURI_B_ZG_Hoehe)
       {
         txt = "3. Nachweis / Erläuterung ";
         dc.TextOut(rect.Right - 4, rect.Top, txt);
@@ -751,7 +747,7 @@ public class VsxMuRiDrawForm : VsxBaseEltDrawForm
         dc.TextOut(XToLU(xs + 2), YToLU(ys + 218 + dyLines2 * 2), "Nachweis der Entleerungszeit für n=1/a:");
       }
 
-      if (eltMuRi.Typ == 1)
+      if (eltMuRi.Typ == VsxMuRiElt.TYP_MURI_A_ZG_Laenge)
       {
         dc.TextOut(XToLU(xs + 2), YToLU(ys + 213), "Muldenbreite");
         dc.TextOut(XToLU(xs + 32), YToLU(ys + 213), "Muldenlänge");
@@ -766,7 +762,7 @@ public class VsxMuRiDrawForm : VsxBaseEltDrawForm
         selFont.setUnderline(false);
         dc.SelFont = selFont;
       }
-      else if (eltMuRi.Typ == 2)
+      else if (eltMuRi.Typ == VsxMuRiElt.TYP_MURI_B_ZG_Hoehe)
       {
         selFont.setUnderline(false);
         dc.SelFont = selFont;
@@ -789,13 +785,13 @@ public class VsxMuRiDrawForm : VsxBaseEltDrawForm
       dc.SetTextAlign(VsxDevContext.TA_LEFT);
       dc.SelFont = selFont;
 
-      if (eltMuRi.Typ == 1)
+      if (eltMuRi.Typ == VsxMuRiElt.TYP_MURI_A_ZG_Laenge)
       {
         dc.TextOut(XToLU(xs + 2), YToLU(ys + 213 + 7), "b_M = " + VsxSystem.FormatDblComma1repDecPnt(b_mAlt.ToString()) + " m");
         dc.TextOut(XToLU(xs + 32), YToLU(ys + 213 + 7), "l_M = " + VsxSystem.FormatDblComma1repDecPnt(l_mAlt.ToString()) + " m");
         dc.TextOut(XToLU(xs + 62), YToLU(ys + 213 + 7), "z_M = " + VsxSystem.FormatDblComma2repDecPnt(z_mAlt.ToString()) + " m");
       }
-      else if (eltMuRi.Typ == 2)
+      else if (eltMuRi.Typ == VsxMuRiElt.TYP_MURI_B_ZG_Hoehe)
       {
         rect.SetRect(XToLU(xs + 10), YToLU(ys + 210), XToLU(xs + 10 + 128), YToLU(ys + 210 + (19)));
         dc.DrawBitmap(rect, Resources.Frml_Muri_2_RDN_HR);
@@ -804,7 +800,7 @@ public class VsxMuRiDrawForm : VsxBaseEltDrawForm
       if (!eltMuRi.MulVorgeb)
       {
         double dblAredMul = VsxSystem.ExStrtoDbl(eltMuRi.AredMul);
-        if (eltMuRi.Typ == 1)
+        if (eltMuRi.Typ == VsxMuRiElt.TYP_MURI_A_ZG_Laenge)
         {
           string strBuf = "vorh. A_S,M = " + VsxSystem.FormatDblComma1repDecPnt(vor_Asm.ToString()) + " m² < gew. A_S,M = " +
                           VsxSystem.FormatDblComma1repDecPnt(dblAredMul.ToString()) + " m²";
@@ -832,7 +828,7 @@ public class VsxMuRiDrawForm : VsxBaseEltDrawForm
           strBuf = "t_E = " + VsxSystem.FormatDblComma1repDecPnt(tE.ToString()) + " h";
           dc.TextOut(XToLU(xs + 66), YToLU(ys + 222 + deltaYr), strBuf);
         }
-        else if (eltMuRi.Typ == 2)
+        else if (eltMuRi.Typ == VsxMuRiElt.TYP_MURI_B_ZG_Hoehe)
         {
 
         }
@@ -840,7 +836,7 @@ public class VsxMuRiDrawForm : VsxBaseEltDrawForm
       else
       {
         double dblAredMul = VsxSystem.ExStrtoDbl(eltMuRi.AredMul);
-        if (eltMuRi.Typ == 1)
+        if (eltMuRi.Typ == VsxMuRiElt.TYP_MURI_A_ZG_Laenge)
         {
           string strBuf = "vorh. A_S,M = " + VsxSystem.FormatDblComma1repDecPnt(vor_Asm.ToString()) + " m² < gew. A_S,M = " +
                           VsxSystem.FormatDblComma1repDecPnt(dblAredMul.ToString()) + " m²";
@@ -859,12 +855,12 @@ public class VsxMuRiDrawForm : VsxBaseEltDrawForm
         // This check uses the swale volume for the once-a-year rain (MuldenVol_N1), not the design
         // volume. If the divisor is near zero, the depth stays 0.
         double zM = 0; //Tiefe
-        if (eltMuRi.Typ == 1)
+        if (eltMuRi.Typ == VsxMuRiElt.TYP_MURI_A_ZG_Laenge)
         {
           if ((b_mAlt > 1E-15) && (l_mAlt > 1E-15))
             zM = eltMuRi.MuldenVol_N1 / (b_mAlt * l_mAlt);
         }
-        else if (eltMuRi.Typ == 2)
+        else if (eltMuRi.Typ == VsxMuRiElt.TYP_MURI_B_ZG_Hoehe)
         {
           if (VsxSystem.ExStrtoDbl(eltMuRi.AredMul) > 1E-15)
             zM = eltMuRi.MuldenVol_N1 / VsxSystem.ExStrtoDbl(eltMuRi.AredMul);
@@ -928,7 +924,7 @@ public class VsxMuRiDrawForm : VsxBaseEltDrawForm
       if (!eltMuRi.MulVorgeb)
       {
         dblAredMul = VsxSystem.ExStrtoDbl(eltMuRi.AredMul);
-        if (eltMuRi.Typ == 1)
+        if (eltMuRi.Typ == VsxMuRiElt.TYP_MURI_A_ZG_Laenge)
         {
           strBuf1 = "vorh. A_S,M = " + VsxSystem.FormatDblComma1repDecPnt(dblVor_Asm.ToString()) + " m² < gew. A_S,M = " + VsxSystem.FormatDblComma1repDecPnt(dblAredMul.ToString()) + " m²";
 
@@ -942,14 +938,14 @@ public class VsxMuRiDrawForm : VsxBaseEltDrawForm
           tE = 2d * dblTiefeMuldNeu / kf_U / 3600;
           strBuf2 = "t_E = " + VsxSystem.FormatDblComma1repDecPnt(tE.ToString()) + " h";
         }
-        else if (eltMuRi.Typ == 2)
+        else if (eltMuRi.Typ == VsxMuRiElt.TYP_MURI_B_ZG_Hoehe)
         {
         }
       }
       else
       {
         dblAredMul = VsxSystem.ExStrtoDbl(eltMuRi.AredMul);
-        if (eltMuRi.Typ == 1)
+        if (eltMuRi.Typ == VsxMuRiElt.TYP_MURI_A_ZG_Laenge)
         {
           strBuf1 = "vorh. A_S,M = " + VsxSystem.FormatDblComma1repDecPnt(dblVor_Asm.ToString()) + " m² < gew. A_S,M = " + VsxSystem.FormatDblComma1repDecPnt(dblAredMul.ToString()) + " m²";
           if (dblVor_Asm > dblAredMul)
@@ -969,12 +965,12 @@ public class VsxMuRiDrawForm : VsxBaseEltDrawForm
       if (!eltMuRi.MulVorgeb)
       {
         double zM = 0;
-        if (eltMuRi.Typ == 1)
+        if (eltMuRi.Typ == VsxMuRiElt.TYP_MURI_A_ZG_Laenge)
         {
           if ((dblBreiteMuldNeu_l > 1E-15) && (dblLaengeMuldNeu_l > 1E-15))
             zM = eltMuRi.MuldenVol_N1 / (dblBreiteMuldNeu_l * dblLaengeMuldNeu_l);
         }
-        else if (eltMuRi.Typ == 2)
+        else if (eltMuRi.Typ == VsxMuRiElt.TYP_MURI_B_ZG_Hoehe)
         {
           if (VsxSystem.ExStrtoDbl(eltMuRi.AredMul) > 1E-15)
             zM = eltMuRi.MuldenVol_N1 / VsxSystem.ExStrtoDbl(eltMuRi.AredMul);

@@ -172,7 +172,6 @@ public class VsxMuldeDrawForm : VsxBaseEltDrawForm
     // Table rows start 2 below the header line (53 + 15 + 2), 5 units per row. The 121-high box
     // holds about 20 rows before text runs past the frame.
     int curHeight = 65 + 7 + 53 + 17;
-    int numRows = fmmFull.getNumVals();
     for (int i = 0; i < fmmFull.getNumVals(); ++i)
     {
       // The design row is set bold and switched back right after, so only that row is emphasised.
@@ -198,13 +197,13 @@ public class VsxMuldeDrawForm : VsxBaseEltDrawForm
     }
     // bitmap paste
     rect.SetRect(XToLU(xs + 0 + 101), YToLU(ys + 65 + 7 + 53 + 15 + 11), XToLU(xs + 0 + 101 + 54), YToLU(ys + 65 + 7 + 53 + 15 + 11 + 10));
-    dc.DrawBitmap(rect, (System.Drawing.Bitmap)VersickerungsExpert.Properties.Resources.Frml_Mulde_V);
+    dc.DrawBitmap(rect, VersickerungsExpert.Properties.Resources.Frml_Mulde_V);
 
     rect.SetRect(XToLU(xs + 0 + 101), YToLU(ys + 65 + 7 + 53 + 15 + 42 - 1), XToLU(xs + 0 + 101 + 16), YToLU(ys + 65 + 7 + 53 + 15 + 42 + 7));
-    dc.DrawBitmap(rect, (System.Drawing.Bitmap)VersickerungsExpert.Properties.Resources.Frml_Mulde_z);
+    dc.DrawBitmap(rect, VersickerungsExpert.Properties.Resources.Frml_Mulde_z);
 
     rect.SetRect(XToLU(xs + 0 + 101), YToLU(ys + 65 + 7 + 53 + 15 + 63), XToLU(xs + 0 + 101 + 16), YToLU(ys + 65 + 7 + 53 + 15 + 63 + 5));
-    dc.DrawBitmap(rect, (System.Drawing.Bitmap)VersickerungsExpert.Properties.Resources.Frml_Mulde_tE);
+    dc.DrawBitmap(rect, VersickerungsExpert.Properties.Resources.Frml_Mulde_tE);
 
     return true;
   }

@@ -68,7 +68,7 @@ public class VsxRigoleDrawForm : VsxBaseEltDrawForm
 		VsxPaperLayout pp = m_MainProject.PaperLayout;
 		// Page 1 draws nothing for this element; only page 2 carries the trench calculation sheet.
 		// Other page numbers are ignored, and true is still returned.
-		int page = (int)pp.getPageNumber( );
+		int page = pp.getPageNumber( );
 		switch( page )
 		{
 			case 1:
@@ -116,7 +116,6 @@ public class VsxRigoleDrawForm : VsxBaseEltDrawForm
 		// Font heights and line spacing come from the page layout, so the sheet scales with it.
 		int nHeightNormal = pp.FontSizeNormal;
 		int nHeightTitel = pp.FontSizeTitel;
-		int dy = pp.DYLines;
 
 		VsxSelFont selFontBuffer = new VsxSelFont( );
 		selFontBuffer.Init( );
@@ -350,7 +349,6 @@ public class VsxRigoleDrawForm : VsxBaseEltDrawForm
 		// First table row, just below the two header lines; each row steps 5 units.
 		int yPosFirst = 73 + 84 + tabOffsetYPos;
 
-		int num = rigoleCalcForm.getNumVals( );
 		for( int i = 0; i < rigoleCalcForm.getNumVals( ); i++ )
 		{
 			// The row with the largest required length is drawn in bold. The font is reset after

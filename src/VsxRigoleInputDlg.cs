@@ -210,7 +210,6 @@ public class VsxRigoleInputDlg : VsxBaseInputDlg
 		dlg.lbResultRigolenspeichervolumen.Content = "--";
 		dlg.lbResultEntleerungsDauer.Content = "--";
 
-		FlowDocument doc = dlg.rtbHinweise.Document;
 		// The shared static string and the note box are both cleared.
 		m_rtbHinweise = "";
 		VsxSystem.clearTextRTB( dlg.rtbHinweise );

@@ -191,7 +191,6 @@ internal static class VsxSystem
     double rval=0.0;
     double retVal=0.0;
     string str;
-    string sep=  CultureInfo.CurrentCulture.NumberFormat.NumberGroupSeparator;
 
     if (value == null)
       return retVal;

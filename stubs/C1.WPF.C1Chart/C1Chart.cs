@@ -72,7 +72,7 @@ namespace C1.WPF.C1Chart
 namespace C1.WPF.C1Chart.Animations
 {
     /// <summary>
-    /// Holds nothing; the namespace is imported by modVsxRigoleCalc.cs.
+    /// Holds nothing; the namespace is imported by VsxRigoleCalcForm.cs.
     /// </summary>
     public static class ChartAnimations
     {
