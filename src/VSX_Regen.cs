@@ -346,7 +346,7 @@ public class VsxRegenDatenKostra
             return (0);
         }
 
-        int formVers = 0;
+        int formVers = formKostraUnknown;
 
         if (strData.IndexOf("Niederschlagshöhen und -spenden") == -1)
         {
