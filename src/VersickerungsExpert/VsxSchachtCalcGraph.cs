@@ -83,7 +83,7 @@ namespace VersickerungsExpert
                     double tmpV = ((flund * 0.0000001 * regenSpende) - ((Math.PI * (tmp_elt_aussendurchm * tmp_elt_aussendurchm) / 4.0) * (elt_kf / 2.0))) /
                                 (((Math.PI * tmp_elt_innendurchm * tmp_elt_innendurchm) / (4.0 * regenE * 60.0 * elt_zuschlagsfaktor)) + ((Math.PI * tmp_elt_aussendurchm * elt_kf) / 4.0));
 
-                    singleCurve.addY(Math.Max((double)0.0, tmpV * 100));
+                    singleCurve.addY(Math.Max(0.0, tmpV * 100));
                     // The x label is "duration/intensity", both truncated to whole numbers.
                     string tmp_x = ((int)regenE).ToString() + "/" + ((int)regenSpende).ToString();
                     singleCurve.addAnnoX(tmp_x);
